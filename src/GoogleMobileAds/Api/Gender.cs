@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown comes first, so it is the zero default.
+        /// </summary>
+        Unknown,
+        Male,
+        Female,
+    }
+}

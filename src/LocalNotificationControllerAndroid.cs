@@ -1,0 +1,89 @@
+using UnityEngine;
+
+public class LocalNotificationControllerAndroid : MonoBehaviour
+{
+    #region PUBLIC_VARIABLES
+
+    #endregion
+
+    #region PRIVATE_VARIABLES
+    AndroidJavaObject nativeObj;
+
+    #endregion
+
+    #region UNITY_CALLBACKS
+    void Awake()
+    {
+        if (Application.platform != RuntimePlatform.Android)
+            Destroy(this);
+    }
+
+    void OnEnable()
+    {
+        PoolEventManager.OnSetLocalNotification += SetNotification;
+    }
+
+    void OnDisable()
+    {
+        PoolEventManager.OnSetLocalNotification -= SetNotification;
+    }
+
+    void SetNotification(bool isSet)
+    {
+        if (PlayerPrefs.GetString("NOTI").Equals("OFF"))
+            return;
+
+        if (nativeObj == null)
+        {
+            nativeObj = new AndroidJavaObject("com.macaronics.notification.AlarmReceiver");
+        }
+
+        if (isSet)
+        {
+            System.DateTime dt = System.DateTime.Now;
+
+            int CurrentHour = dt.Hour;
+            string k = string.Format("{0:tt}", System.DateTime.Now);
+            if (CurrentHour.Equals(9))
+            {
+                if (k.Equals("AM") || k.Equals("am"))
+                {
+                    string rewardedText = "Join me on classic 8 Ball Pool Game!!";
+                    nativeObj.CallStatic("startAlarm", "Pelravo Pool", "Pelravo Pool", rewardedText, 50);
+                }
+            }
+        }
+        else
+        {
+            nativeObj.CallStatic("stopAlarm");
+        }
+    }
+
+    void OnApplicationPause(bool isPause)
+    {
+        if (Application.platform != RuntimePlatform.Android)
+            return;
+
+        if (isPause)
+        {
+            SetNotification(true);
+            
+        }
+        else
+        {
+            SetNotification(false);
+        }
+
+    }
+    #endregion
+
+    #region PUBLIC_FUNCTIONS
+
+    #endregion
+
+    #region PRIVATE_FUNCTIONS
+
+    #endregion
+
+
+}
