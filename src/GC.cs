@@ -2,13 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-public enum GameMode
-{
-    Bussiness,
-    One2One,
-    Offline
-}
-
 /// <summary>
 /// Persists across scene loads. Inst points at the latest instance to wake.
 /// </summary>
