@@ -223,6 +223,7 @@ namespace UnityEngine
             }
             return default(T);
         }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
@@ -262,6 +263,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName, null); }
     }
