@@ -46,9 +46,15 @@ static class Program
             case "click": Click(w[1], w[2], w.Length > 3 ? w[3] : null); EngineLoop.Frame(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); EngineLoop.Frame(); break;
             case "mouse":
-                Input.mousePosition = new Vector3(F(w[2]), F(w[3]), 0);
-                Input.SetMouseButton(0, w[1] != "up");
-                EngineLoop.Frame();
+                // A drag glides there 20 pixels a frame, as a real pointer passes the points between.
+                Vector3 to = new Vector3(F(w[2]), F(w[3]), 0), from = Input.mousePosition;
+                int steps = w[1] == "drag" ? Math.Max(1, (int)Math.Ceiling((to - from).magnitude / 20)) : 1;
+                for (int i = 1; i <= steps; i++)
+                {
+                    Input.mousePosition = Vector3.Lerp(from, to, (float)i / steps);
+                    Input.SetMouseButton(0, w[1] != "up");
+                    EngineLoop.Frame();
+                }
                 break;
             case "drag": Scenes.Drag(new Vector2(F(w[1]), F(w[2]))); EngineLoop.Frame(); break;
             case "slider": Scenes.Slide(F(w[1])); break;
@@ -92,9 +98,10 @@ static class Program
         foreach (var go in Scenes.Active())
         {
             var t = go.GetComponent<Text>();
-            if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) Console.WriteLine("  text " + go.name + ": " + t.text);
+            bool seen = go.transform.lossyScale.x != 0;
+            if (t != null && t.enabled && seen && !string.IsNullOrEmpty(t.text)) Console.WriteLine("  text " + go.name + ": " + t.text);
             var tmp = go.GetComponent<TextMeshPro>();
-            if (tmp != null && tmp.enabled && !string.IsNullOrEmpty(tmp.text)) Console.WriteLine("  text " + go.name + ": " + tmp.text);
+            if (tmp != null && tmp.enabled && seen && !string.IsNullOrEmpty(tmp.text)) Console.WriteLine("  text " + go.name + ": " + tmp.text);
             var alert = go.GetComponent<BusyAlertBox>();
             if (alert != null)
                 Console.WriteLine("  alert " + alert.Title.text + ": " + alert.Msg.text + " [" + string.Join(" ", new[] { alert.OkBtn, alert.CloseBtn, alert.BuyNow }.Where(b => b.activeSelf).Select(b => b.name)) + "]");

@@ -11,6 +11,7 @@ static partial class Scenes
     {
         SceneManager.Register("Splash", Splash);
         SceneManager.Register("Menu", Menu);
+        SceneManager.Register("Pool", Pool);
     }
 
     internal static IEnumerable<GameObject> Active()

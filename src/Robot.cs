@@ -2302,6 +2302,8 @@ public class Robot : MonoBehaviour {
     /// the force rule chosen by the shot flags.
     /// </summary>
     internal void RoboAddForce() {
+        // The planning frames queue this once per frame while they wait; one strike per turn.
+        CancelInvoke();
         // Setting this back to true hides the stick again on the next robot turn and re-enables
         // the sweep loop.
         isStickDirDecide = true;

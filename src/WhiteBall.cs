@@ -1133,7 +1133,7 @@ public class WhiteBall : MonoBehaviour
             BallMovementSprite.gameObject.SetActive(false);
         }
 
-        if (IsAllBallStable() && body.velocity.magnitude < 0.1f && !PotedBall.Inst.isWhiteBallOnGrill && !Inst.isWhiteBallInGoal && !Inst.IsWhiteBallOnBotttom)
+        if (IsAllBallStable() && body.velocity.magnitude < 0.1f && !PotedBall.Inst.isWhiteBallOnGrill && !Inst.isWhiteBallInGoal && !Inst.IsWhiteBallOnBotttom && !CollectedBall.Exists(b => b.name.Equals("8")))
         {
             // An empty BallColliderName or one without "Balls" means the cue ball is not parked
             // over another ball, so the aiming controls may return.
@@ -2229,8 +2229,9 @@ public class WhiteBall : MonoBehaviour
         for (int i = 0; i < Balllist.Count; i++)
         {
             Ball ball = Balllist[i];
-            // This returns on the first moving ball. An empty Balllist counts as stable.
-            if (ball.body.velocity.magnitude > 0.2)
+            // This returns on the first moving ball. An empty Balllist counts as stable. A ball
+            // caught by a pocket is still on its way until it leaves the list at the bottom.
+            if (ball.body.velocity.magnitude > 0.2 || ball.IsBallOnGrill)
             {
                 val = false;              
                 return false;
