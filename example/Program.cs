@@ -89,12 +89,14 @@ static class Program
     internal static void Show()
     {
         Console.WriteLine("scene " + SceneManager.ActiveScene);
-        foreach (var go in Scenes.Active())
+        foreach (var go in Scenes.Active().Where(g => g.transform.lossyScale.x != 0))
         {
             var t = go.GetComponent<Text>();
-            if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) Console.WriteLine("  text " + go.name + ": " + t.text);
+            if (t != null && t.enabled && !string.IsNullOrEmpty(t.text) && go.transform.parent?.GetComponent<BusyAlertBox>() == null) Console.WriteLine("  text " + go.name + ": " + t.text);
             var tmp = go.GetComponent<TextMeshPro>();
             if (tmp != null && tmp.enabled && !string.IsNullOrEmpty(tmp.text)) Console.WriteLine("  text " + go.name + ": " + tmp.text);
+            if (go.GetComponent<IMGLoader>() != null) Console.WriteLine("  picture " + go.name + ": " + go.GetComponent<Image>().sprite?.name);
+            if (go.GetComponent<MeshRenderer>() is MeshRenderer mr && mr.material != null && go.transform.parent?.GetComponent<PlayerCustomization>() != null) Console.WriteLine("  preview " + go.name + ": " + mr.material.name);
             var alert = go.GetComponent<BusyAlertBox>();
             if (alert != null)
                 Console.WriteLine("  alert " + alert.Title.text + ": " + alert.Msg.text + " [" + string.Join(" ", new[] { alert.OkBtn, alert.CloseBtn, alert.BuyNow }.Where(b => b.activeSelf).Select(b => b.name)) + "]");
@@ -102,7 +104,7 @@ static class Program
             if (b != null && !b.interactable) Console.WriteLine("  locked " + go.name);
         }
         foreach (var s in Scenes.Screens())
-            Console.WriteLine("  screen " + s.name + " scale " + s.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
+            Console.WriteLine("  screen " + s.name + " scale " + s.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) + (s.activeSelf ? "" : " inactive"));
         Scenes.ShowMatch();
     }
 }
