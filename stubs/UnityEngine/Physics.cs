@@ -214,7 +214,8 @@ namespace UnityEngine
         }
 
         /// <summary>The nearest shape met by a sphere of radius r (0: a ray) sent from o along dir;
-        /// shapes it starts in, and those of the skipped body, are not met.</summary>
+        /// shapes it starts in, and those of the skipped body, are not met. Queries (solidOnly off)
+        /// pass over layer 2, Ignore Raycast, as the engine's default layer mask does.</summary>
         internal static bool Cast(List<Collider> cols, Vector3 o, Vector3 dir, float r, float max, Transform skip, bool solidOnly, out RaycastHit hit)
         {
             hit = new RaycastHit();
@@ -222,7 +223,7 @@ namespace UnityEngine
             if (d.sqrMagnitude == 0) return false;
             foreach (Collider c in cols)
             {
-                if (skip != null && Own(skip, c) || solidOnly && c.isTrigger || c.Nearest(o, out _, out _) < r) continue;
+                if (skip != null && Own(skip, c) || solidOnly && c.isTrigger || !solidOnly && c.gameObject.layer == 2 || c.Nearest(o, out _, out _) < r) continue;
                 float t = c.Cast(o, d, r, max);
                 if (t < 0 || hit.collider != null && t >= hit.distance) continue;
                 c.Nearest(o + d * t, out Vector3 point, out Vector3 normal);
