@@ -33,6 +33,9 @@ namespace UnityEngine
         /// <summary>How far a sphere of radius r sent from o along the unit d goes before it meets
         /// this shape, up to max; -1 when it does not.</summary>
         internal virtual float Cast(Vector3 o, Vector3 d, float r, float max) { return -1; }
+
+        /// <summary>The centre and radius of a sphere that holds the shape.</summary>
+        internal virtual Vector3 Bound(out float r) { r = float.PositiveInfinity; return transform.position; }
     }
 
     public class SphereCollider : Collider
@@ -42,6 +45,8 @@ namespace UnityEngine
 
         internal Vector3 Center { get { return transform.TransformPoint(center); } }
         internal float Radius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
+
+        internal override Vector3 Bound(out float r) { r = Radius; return Center; }
 
         internal override float Nearest(Vector3 p, out Vector3 point, out Vector3 normal)
         {
@@ -66,6 +71,8 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
         public Vector3 center;
+
+        internal override Vector3 Bound(out float r) { r = Half.magnitude; return transform.TransformPoint(center); }
 
         Vector3 Half { get { Vector3 s = Vector3.Scale(transform.lossyScale, size) * 0.5f; return new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
 
@@ -251,12 +258,16 @@ namespace UnityEngine
             }
             var touching = new Dictionary<(Collider, Collider), Collision>();
             var inside = new HashSet<(Collider, Collider)>();
+            // Each shape's bounding sphere, to pass over the pairs that are far apart.
+            var bounds = cols.ToDictionary(c => c, c => (c.Bound(out float r), r + 0.5f));
             foreach (var b in bodies)
             {
                 var s = b.GetComponent<SphereCollider>();
-                if (s == null || !cols.Contains(s)) continue;
+                if (s == null || !bounds.ContainsKey(s)) continue;
                 foreach (var c in cols)
                 {
+                    var (bs, bc) = (bounds[s], bounds[c]);
+                    if ((bs.Item1 - bc.Item1).magnitude > bs.Item2 + bc.Item2) continue;
                     if (Own(b.transform, c) || touching.ContainsKey((c, s)) || inside.Contains((c, s))) continue;
                     float gap = c.Nearest(s.Center, out Vector3 point, out Vector3 n) - s.Radius;
                     if (s.isTrigger || c.isTrigger)
