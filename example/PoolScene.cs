@@ -91,6 +91,9 @@ static partial class Scenes
     static void Table(Transform table)
     {
         Box("Bed", table, new Vector3(0.05f, -3.5f, 0), new Vector3(17.7f, 1, 8.8f), false);
+        // The room's walls, so that a scan from a pocket outward still meets something.
+        foreach (var w in new[] { (new Vector3(0.05f, 0, 10), new Vector3(32, 1, 1)), (new Vector3(0.05f, 0, -10), new Vector3(32, 1, 1)), (new Vector3(-15.5f, 0, 0), new Vector3(1, 1, 20)), (new Vector3(15.6f, 0, 0), new Vector3(1, 1, 20)) })
+            Box("Wall", table, w.Item1, w.Item2, false).AddComponent<Rigidbody>().isKinematic = true;
         var cushions = new[]
         {
             (new Vector3(-4.4f, 0, 5.9f), new Vector3(7.5f, 1, 3)), (new Vector3(4.5f, 0, 5.9f), new Vector3(7.5f, 1, 3)),

@@ -54,17 +54,15 @@ public class RoboBallTracker : MonoBehaviour
     }
     /// <summary>
     /// Returns true when the name is absent from the list and false when it is present, the
-    /// opposite of what the name suggests. An empty list returns true. The match is exact against
-    /// each entry's "ball" field as produced by ToString(), so the name must equal that string form
-    /// character for character.
+    /// opposite of what the name suggests. An empty list returns true. Each entry's "ball" field is
+    /// compared without the quotes its ToString() keeps.
     /// </summary>
     bool isSameObject(string ballName, List<JSONObject> Balllist)
     {
         for(int i = 0; i < Balllist.Count; i++)
         {
-            // Equals is ordinal and case-sensitive. A "ball" field is compared in the form
-            // ToString() gives, so the stored and looked-up forms must agree.
-            if (ballName.Equals(Balllist[i].GetField("ball").ToString()))
+            // Equals is ordinal and case-sensitive.
+            if (ballName.Equals(GC.Inst.GetTrimmed(Balllist[i].GetField("ball"))))
             {
                 // The loop stops at the first match, so any duplicates further down the list are
                 // never visited.
