@@ -31,9 +31,10 @@ static partial class Scenes
         Kit.NewScene();
         var cam = Kit.Go("Main Camera", null, typeof(Camera));
         cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(1.3f, 25, 0);
+        // High and narrow, so a ball lifted for placement stays under the pointer.
+        cam.transform.position = new Vector3(1.3f, 100, 0);
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-        cam.GetComponent<Camera>().fieldOfView = 30;
+        cam.GetComponent<Camera>().fieldOfView = 7.7f;
 
         var table = Kit.Go("Table", null, typeof(MeshRenderer));
         Table(table.transform);
@@ -438,7 +439,7 @@ static partial class Scenes
         Func<int, string> who = t => t == 0 || t == 1 ? playerNames[t].text : "nobody";
         var ui = Playing_Ui.Inst;
         var cue = new[] { ui.Stick1, ui.Stick2, ui.Stick3, ui.Stick4, ui.Stick5 }.FirstOrDefault(g => g.activeSelf);
-        Console.WriteLine("  avatars " + ui.UserProfile.GetComponent<Image>().sprite?.name + " vs " + ui.OppProfile.GetComponent<Image>().sprite?.name + ", table " + ui.Table.GetComponent<MeshRenderer>().material?.name + ", cue " + cue?.name + " " + cue?.GetComponent<MeshRenderer>().material?.name);
+        Console.WriteLine("  table " + ui.Table.GetComponent<MeshRenderer>().material?.name + ", cue " + cue?.name + " " + cue?.GetComponent<MeshRenderer>().material?.name);
         Console.WriteLine("  turn " + who(wb.current_Turn) + (wb.isBallMoveable ? ", ball in hand" : "") + (wb.IsAllBallStable() && wb.body.velocity.magnitude < 0.1f ? "" : ", balls rolling"));
         if (wb.isBallDecide) Console.WriteLine("  solids " + who(wb.solid) + ", stripes " + who(wb.stripes));
         Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  timers {0} {1:0.00}, {2} {3:0.00}", who(0), Playing_Ui.Inst.Filledimg1.fillAmount, who(1), Playing_Ui.Inst.Filledimg2.fillAmount));

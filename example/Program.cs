@@ -46,12 +46,13 @@ static class Program
             case "click": Click(w[1], w[2], w.Length > 3 ? w[3] : null); EngineLoop.Frame(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); EngineLoop.Frame(); break;
             case "mouse":
-                // A drag glides there 20 pixels a frame, as a real pointer passes the points between.
+                // A drag glides there 30 pixels a frame and rests there a frame, as a real pointer
+                // passes the points between.
                 Vector3 to = new Vector3(F(w[2]), F(w[3]), 0), from = Input.mousePosition;
-                int steps = w[1] == "drag" ? Math.Max(1, (int)Math.Ceiling((to - from).magnitude / 20)) : 1;
+                int steps = w[1] == "drag" ? (int)Math.Ceiling((to - from).magnitude / 30) + 1 : 1;
                 for (int i = 1; i <= steps; i++)
                 {
-                    Input.mousePosition = Vector3.Lerp(from, to, (float)i / steps);
+                    Input.mousePosition = Vector3.Lerp(from, to, Math.Min(1f, (float)i / Math.Max(1, steps - 1)));
                     Input.SetMouseButton(0, w[1] != "up");
                     EngineLoop.Frame();
                 }
