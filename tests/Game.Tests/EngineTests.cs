@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -6,34 +5,91 @@ using Xunit;
 
 public class EngineTests : GameTest
 {
-    static GameObject Splash()
-    {
-        var go = new GameObject("GameData");
-        go.AddComponent<SoundManager>();
-        go.AddComponent<GameData>();
-        go.AddComponent<GC>();
-        return go;
-    }
-
     [Fact]
     public void DashBoardShowsTheSeededBalanceFromPlayerPrefs()
     {
-        GameObject header = null;
         SceneManager.Build(() =>
         {
-            Splash();
-            header = new GameObject("DashBoard", typeof(RectTransform));
-            var dash = header.AddComponent<DashBoard>();
-            var coin = new GameObject("Coin").AddComponent<Text>();
-            var name = new GameObject("Name").AddComponent<Text>();
-            var pic = new GameObject("Pic", typeof(RectTransform));
+            Kept();
+            var dash = new GameObject("DashBoard", typeof(RectTransform)).AddComponent<DashBoard>();
+            Set(dash, "Header_CoinTxt", new GameObject("Coin").AddComponent<Text>());
+            Set(dash, "Header_UserNameTxt", new GameObject("Name").AddComponent<Text>());
+            var pic = new GameObject("Pic");
             pic.AddComponent<Image>();
-            typeof(DashBoard).GetField("Header_CoinTxt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dash, coin);
-            typeof(DashBoard).GetField("Header_UserNameTxt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dash, name);
-            typeof(DashBoard).GetField("Header_profile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dash, pic.AddComponent<IMGLoader>());
+            Set(dash, "Header_profile", pic.AddComponent<IMGLoader>());
         });
         EngineLoop.Run(0.1f);
         Assert.Equal("10,000", GameObject.Find("Coin").GetComponent<Text>().text);
         Assert.Equal("8P-0001", GameObject.Find("Name").GetComponent<Text>().text);
+        Assert.Same(Resources.Load<Sprite>("Useravtar/2"), GameObject.Find("Pic").GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void SplashWaitsInRealTimeThenLoadsMenuKeepingGameData()
+    {
+        bool menuBuilt = false;
+        SceneManager.Register("Menu", () => menuBuilt = true);
+        SceneManager.Build(() =>
+        {
+            Kept();
+            var splash = new GameObject("Splash").AddComponent<Splash>();
+            foreach (var f in new[] { "Logo", "LogoIcon" }) Set(splash, f, new GameObject(f, typeof(RectTransform)).transform);
+            foreach (var f in new[] { "target", "ImgLogo", "ImgLogoIcon", "div" }) Set(splash, f, new GameObject(f).AddComponent<Image>());
+        });
+        Time.timeScale = 0;
+        EngineLoop.Run(2.25f);
+        Assert.False(menuBuilt);
+        Assert.Equal(1, GameObject.Find("LogoIcon").transform.localScale.x, 2);
+        EngineLoop.Run(0.1f);
+        Assert.True(menuBuilt);
+        Assert.Null(GameObject.Find("Splash"));
+        Assert.NotNull(GameObject.Find("GameData"));
+    }
+
+    [Fact]
+    public void StoreCellBlocksClicksUntilItsInvokeFiveSecondsLater()
+    {
+        StoreCell cell = null;
+        SceneManager.Build(() =>
+        {
+            Kept();
+            new GameObject("Store").AddComponent<Store>().enabled = false;
+            cell = new GameObject("0").AddComponent<StoreCell>();
+        });
+        EngineLoop.Frame();
+        cell.BtnAction("0");
+        EngineLoop.Run(4.9f);
+        Assert.False(Store.Inst.isCanClick);
+        EngineLoop.Run(0.2f);
+        Assert.True(Store.Inst.isCanClick);
+    }
+
+    [Fact]
+    public void SoundToggleIsSavedAndReadBackByTheNextPauseScreen()
+    {
+        PauseScreen Pause()
+        {
+            PauseScreen pause = null;
+            SceneManager.Build(() =>
+            {
+                pause = new GameObject("PauseScreen").AddComponent<PauseScreen>();
+                pause.SoundSprites = new[] { Resources.Load<Sprite>("on"), Resources.Load<Sprite>("off") };
+                pause.SoundIcon = new GameObject("SoundIcon").AddComponent<Image>();
+                Set(pause, "BackBtn", new GameObject("Back"));
+                Set(pause, "ResumeBtn", new GameObject("Resume"));
+            });
+            EngineLoop.Frame();
+            return pause;
+        }
+        SoundManager sound = null;
+        SceneManager.Build(() => sound = Kept());
+        Pause().OnPauseOptionSelect("sound");
+        Assert.Equal("OFF", PlayerPrefs.GetString("SFX"));
+
+        EngineLoop.Reset();
+        SceneManager.Build(() => sound = Kept());
+        var again = Pause();
+        Assert.Same(again.SoundSprites[1], again.SoundIcon.sprite);
+        Assert.True(sound.GetComponent<AudioSource>().mute);
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +23,24 @@ public abstract class GameTest : IDisposable
         Application.platform = RuntimePlatform.LinuxPlayer;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         UnityEngine.Random.InitState(1);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+    }
+
+    protected static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    /// <summary>What the Splash scene keeps for the others: sound, GameData and GC.</summary>
+    protected static SoundManager Kept()
+    {
+        var go = new GameObject("GameData");
+        var sound = go.AddComponent<SoundManager>();
+        foreach (var f in new[] { "BG", "SFX", "Playing", "Cue", "Balls", "Pot" }) Set(sound, f, new AudioClip[8]);
+        foreach (var f in new[] { "BGAudio", "SFXAudio", "PlayingAudio", "CueAudio", "PotAudio", "BallsAudio" }) Set(sound, f, go.AddComponent<AudioSource>());
+        go.AddComponent<GameData>();
+        go.AddComponent<GC>();
+        return sound;
     }
 
     public void Dispose()
