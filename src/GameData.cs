@@ -101,8 +101,8 @@ public class GameData : MonoBehaviour {
 		#endregion
 
 		#region ForFirstTime
-		PlayerPrefs.SetString("UserCoin", "10000");
 		// Each default is set only when its key is missing, which keeps the player's saved value.
+		if (!PlayerPrefs.HasKey("UserCoin")) { PlayerPrefs.SetString("UserCoin", "10000"); }
 		if (!PlayerPrefs.HasKey("UserProfile")) { PlayerPrefs.SetString("UserProfile", "Useravtar/2"); }
 		if (!PlayerPrefs.HasKey("UserName")) { PlayerPrefs.SetString("UserName", "8P-0001"); }
 		if (!PlayerPrefs.HasKey("TotalMatch")) { PlayerPrefs.SetString("TotalMatch", "0"); }

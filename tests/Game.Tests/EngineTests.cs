@@ -65,7 +65,7 @@ public class EngineTests : GameTest
     }
 
     [Fact]
-    public void SoundToggleIsSavedAndReadBackByTheNextPauseScreen()
+    public void SoundToggleAndBalanceAreSavedAndReadBackByTheNextStart()
     {
         PauseScreen Pause()
         {
@@ -86,9 +86,11 @@ public class EngineTests : GameTest
         Pause().OnPauseOptionSelect("sound");
         Assert.Equal("OFF", PlayerPrefs.GetString("SFX"));
 
+        PlayerPrefs.SetString("UserCoin", "25000");
         EngineLoop.Reset();
         SceneManager.Build(() => sound = Kept());
         var again = Pause();
+        Assert.Equal("25000", PlayerPrefs.GetString("UserCoin"));
         Assert.Same(again.SoundSprites[1], again.SoundIcon.sprite);
         Assert.True(sound.GetComponent<AudioSource>().mute);
     }

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class PlatformTests : GameTest
+{
+    static string Output(Action run)
+    {
+        var was = Console.Out;
+        var text = new StringWriter();
+        Console.SetOut(text);
+        try { run(); }
+        finally { Console.SetOut(was); }
+        return text.ToString();
+    }
+
+    [Fact]
+    public void AndroidAlarmStopsOnResumeWithNotificationsOnAndNotWithThemOff()
+    {
+        Application.platform = RuntimePlatform.Android;
+        SceneManager.Build(() =>
+        {
+            Kept();
+            new GameObject("Notification").AddComponent<LocalNotificationControllerAndroid>();
+        });
+        EngineLoop.Frame();
+        Assert.Contains("com.macaronics.notification.AlarmReceiver.stopAlarm()", Output(() => EngineLoop.Pause(false)));
+
+        PlayerPrefs.SetString("NOTI", "OFF");
+        Assert.DoesNotContain("Alarm", Output(() => { EngineLoop.Pause(true); EngineLoop.Pause(false); }));
+    }
+
+    [Fact]
+    public void PaymentTestPostsItsFormToTheServerAndLogsTheReply()
+    {
+        var listener = new HttpListener();
+        int port = new System.Random().Next(20000, 40000);
+        string url = "http://127.0.0.1:" + port + "/testPayment/";
+        listener.Prefixes.Add(url);
+        listener.Start();
+        Task<string> received = Task.Run(() =>
+        {
+            var ctx = listener.GetContext();
+            string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+            byte[] reply = Encoding.UTF8.GetBytes("{\"status\":\"ok\"}");
+            ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Response.Close();
+            return body;
+        });
+        var test = new GameObject("Test").AddComponent<Test>();
+        Set(test, "url", url);
+
+        string log = Output(() =>
+        {
+            test.OnClickSetting();
+            var until = DateTime.Now.AddSeconds(10);
+            while (!received.IsCompleted && DateTime.Now < until) System.Threading.Thread.Sleep(10);
+            for (int i = 0; i < 200; i++) { EngineLoop.Frame(); System.Threading.Thread.Sleep(5); }
+        });
+        listener.Stop();
+
+        string form = WebUtility.UrlDecode(received.Result);
+        Assert.StartsWith("data={", form);
+        Assert.Contains("\"PackageName\":\"com.pelravo.pool\"", form);
+        Assert.Contains("{\"status\":\"ok\"}", log);
+    }
+
+    [Fact]
+    public void RotationObjectTurnsTowardTheMouseOnlyWhileTheButtonIsHeld()
+    {
+        var cam = new GameObject("Main Camera").AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 20, 0);
+        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+        var stick = new GameObject("Stick").AddComponent<RotationObject>();
+        stick.cam = cam;
+
+        Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Frame();
+        Input.mousePosition = new Vector3(Screen.width / 2, Screen.height, 0);
+        EngineLoop.Run(2f);
+        Assert.True(Vector3.Angle(-stick.transform.right, Vector3.forward) < 2f);
+
+        Input.SetMouseButton(0, false);
+        EngineLoop.Frame();
+        Input.mousePosition = new Vector3(Screen.width, Screen.height / 2, 0);
+        EngineLoop.Run(1f);
+        Assert.True(Vector3.Angle(-stick.transform.right, Vector3.forward) < 2f);
+    }
+
+    [Fact]
+    public void UiHandleLabelsTheFirstCollectedBallAsStripesOrSolid()
+    {
+        var shelf = new GameObject("Balls");
+        shelf.SetActive(false);
+        var label = new GameObject("BallDecide").AddComponent<Text>();
+        var handle = new GameObject("Ui_Handle").AddComponent<Ui_Handle>();
+        handle.ball_Decide = label;
+        handle.collected_Ball.Add(Ball("11", shelf));
+        handle.isCount = true;
+        EngineLoop.Frame();
+        Assert.Equal("You Are Stripes", label.text);
+
+        handle.collected_Ball[0] = Ball("3", shelf);
+        EngineLoop.Frame();
+        Assert.Equal("You Are Solid", label.text);
+    }
+
+    static Ball Ball(string name, GameObject parent)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        return go.AddComponent<Ball>();
+    }
+}
