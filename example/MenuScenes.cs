@@ -66,7 +66,7 @@ static partial class Scenes
         header.BusyFrndAlertPrefb = AlertBox();
         BetCollection(canvas);
         Customization(canvas);
-        foreach (var t in new[] { typeof(RewardedVideoAds), typeof(InAppPurchase), typeof(AdMobAdsManager), typeof(AndroidNativeAccessor), typeof(LocalNotificationControllerAndroid) })
+        foreach (var t in new[] { typeof(RewardedVideoAds), typeof(InAppPurchase), typeof(AdMobAdsManager), typeof(AndroidNativeAccessor), typeof(LocalNotificationControllerAndroid), typeof(Test) })
             Kit.Go(t.Name, null, t);
     }
 

@@ -23,6 +23,18 @@ public class RewardedVideoAds : MonoBehaviour
         rewardBasedVideoAd.OnAdStarted += HandelOnAdStarted;
     }
 
+    void OnDestroy()
+    {
+        // The ad is one for the whole app, so a menu left behind must stop hearing it.
+        rewardBasedVideoAd.OnAdClosed -= HandelOnAdClosed;
+        rewardBasedVideoAd.OnAdFailedToLoad -= HandelOnAdFailedToLoad;
+        rewardBasedVideoAd.OnAdLeavingApplication -= HandelOnAdLeavingApplication;
+        rewardBasedVideoAd.OnAdLoaded -= HandelOnAdLoaded;
+        rewardBasedVideoAd.OnAdOpening -= HandelOnAdOpening;
+        rewardBasedVideoAd.OnAdRewarded -= HandelOnAdRewarded;
+        rewardBasedVideoAd.OnAdStarted -= HandelOnAdStarted;
+    }
+
     internal bool isVideoLoaded()
     {
         if (rewardBasedVideoAd.IsLoaded())

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The engine stand-in is one static world, so the tests run one at a time.
@@ -41,6 +42,26 @@ public abstract class GameTest : IDisposable
         go.AddComponent<GameData>();
         go.AddComponent<GC>();
         return sound;
+    }
+
+    /// <summary>Starts the game as the host does and runs it until the menu is open.</summary>
+    protected static void StartMenu(string coins = null)
+    {
+        Scenes.Register();
+        SceneManager.LoadScene("Splash");
+        EngineLoop.Frame();
+        if (coins != null) PlayerPrefs.SetString("UserCoin", coins);
+        EngineLoop.Run(3);
+    }
+
+    /// <summary>What the game prints while run runs.</summary>
+    protected static string Log(Action run)
+    {
+        var old = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { run(); } finally { Console.SetOut(old); }
+        return log.ToString();
     }
 
     public void Dispose()

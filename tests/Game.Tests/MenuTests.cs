@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,26 +7,8 @@ using Xunit;
 /// <summary>The menu jobs, through the Splash and Menu scenes as the host builds them.</summary>
 public class MenuTests : GameTest
 {
-    static void Start(string coins = null)
-    {
-        Scenes.Register();
-        SceneManager.LoadScene("Splash");
-        EngineLoop.Frame();
-        if (coins != null) PlayerPrefs.SetString("UserCoin", coins);
-        EngineLoop.Run(3);
-    }
-
     static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
     static float Scale(string name) { return GameObject.Find(name).transform.localScale.x; }
-
-    static string Log(Action run)
-    {
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { run(); } finally { Console.SetOut(old); }
-        return log.ToString();
-    }
 
     [Fact]
     public void J1_SplashAnimatesTheLogoThenLoadsTheMenuKeepingGameData()
@@ -49,7 +29,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J3_HeaderShowsBalanceNameAvatarAndEscapeAsksBeforeExit()
     {
-        Start();
+        StartMenu();
         Assert.Equal("10,000", Text("Coins"));
         Assert.Equal("8P-0001", Text("UserName"));
         Assert.Equal("Useravtar/2", GameObject.Find("Avatar").GetComponent<Image>().sprite.name);
@@ -66,7 +46,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J4_StakeScreenListsTheBalanceTierAndGreysStakesAboveIt()
     {
-        Start("1500");
+        StartMenu("1500");
         Program.Click("DashBoard", "OnClickMenuButtons", "one2one");
         EngineLoop.Run(1);
         var cells = BetCoin_Controller.Inst.GetComponentsInChildren<BetCoinCell>().OrderBy(c => long.Parse(c.coins)).ToArray();
@@ -83,7 +63,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J5_PickingAStakeTakesItCountsTheMatchShowsTheVersusScreenAndLoadsPool()
     {
-        Start();
+        StartMenu();
         Program.Click("DashBoard", "OnClickMenuButtons", "one2one");
         EngineLoop.Run(1);
         BetCoin_Controller.Inst.GetComponentsInChildren<BetCoinCell>().First(c => c.coins == "800").OnClickBetCell(null);
@@ -101,7 +81,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J7_CustomisationSelectsBuysSavesAndReadsTheChoiceBack()
     {
-        Start();
+        StartMenu();
         Program.Click("DashBoard", "OnClickMenuButtons", "customization");
         var pc = PlayerCustomization.Inst;
         Assert.Equal((30, "Table0"), (pc.list.Count, GameObject.Find("Table_Mat").GetComponent<MeshRenderer>().material.name));
@@ -129,7 +109,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J8_StoreListsTheFourCoinPacksAndCloses()
     {
-        Start();
+        StartMenu();
         Program.Click("Header", "OnClickButton", "store");
         EngineLoop.Frame();
         var cells = Store.Inst.GetComponentsInChildren<StoreCell>();
@@ -144,7 +124,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J10_SettingsTogglesSoundAndNotificationsAndKeepsThem()
     {
-        Start();
+        StartMenu();
         Program.Click("Header", "OnClickButton", "setting");
         EngineLoop.Frame();
         Assert.Equal(("ON", "ON"), (Text("Sound"), Text("Notification")));
@@ -162,7 +142,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J11_HeaderButtonsOpenTheirScreensAndPages()
     {
-        Start();
+        StartMenu();
         foreach (var screen in new[] { "profile", "store", "setting" })
         {
             Program.Click("Header", "OnClickButton", screen);
@@ -184,7 +164,7 @@ public class MenuTests : GameTest
     [Fact]
     public void J12_AlertsShowTheirTitleMessageAndButtons()
     {
-        Start();
+        StartMenu();
         UI_Header.Inst.ShowConformationMessage(AlertType.EnoughCoin);
         UI_Header.Inst.ShowConformationMessage(AlertType.NoVideo);
         var shown = UI_Header.Inst._rectUI.GetComponentsInChildren<BusyAlertBox>().Select(b => b.Title.text + ": " + b.Msg.text + " ["

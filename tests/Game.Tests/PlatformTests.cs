@@ -10,16 +10,6 @@ using Xunit;
 
 public class PlatformTests : GameTest
 {
-    static string Output(Action run)
-    {
-        var was = Console.Out;
-        var text = new StringWriter();
-        Console.SetOut(text);
-        try { run(); }
-        finally { Console.SetOut(was); }
-        return text.ToString();
-    }
-
     [Fact]
     public void AndroidAlarmStopsOnResumeWithNotificationsOnAndNotWithThemOff()
     {
@@ -30,10 +20,10 @@ public class PlatformTests : GameTest
             new GameObject("Notification").AddComponent<LocalNotificationControllerAndroid>();
         });
         EngineLoop.Frame();
-        Assert.Contains("com.macaronics.notification.AlarmReceiver.stopAlarm()", Output(() => EngineLoop.Pause(false)));
+        Assert.Contains("com.macaronics.notification.AlarmReceiver.stopAlarm()", Log(() => EngineLoop.Pause(false)));
 
         PlayerPrefs.SetString("NOTI", "OFF");
-        Assert.DoesNotContain("Alarm", Output(() => { EngineLoop.Pause(true); EngineLoop.Pause(false); }));
+        Assert.DoesNotContain("Alarm", Log(() => { EngineLoop.Pause(true); EngineLoop.Pause(false); }));
     }
 
     [Fact]
@@ -56,7 +46,7 @@ public class PlatformTests : GameTest
         var test = new GameObject("Test").AddComponent<Test>();
         Set(test, "url", url);
 
-        string log = Output(() =>
+        string log = Log(() =>
         {
             test.OnClickSetting();
             var until = DateTime.Now.AddSeconds(10);
