@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Timer> timers = new List<Timer>();
         internal static int deferWake;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static float fixedClock;
         public static bool QuitRequested { get; internal set; }
 
@@ -35,10 +36,14 @@ namespace UnityEngine
         /// exception is logged and the caller goes on.</summary>
         public static void Send(Behaviour b, string method, object arg = null)
         {
-            MethodInfo m = null;
-            for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
-                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
+            var key = (b.GetType(), method);
+            if (!methods.TryGetValue(key, out MethodInfo m))
+            {
+                for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
+                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
+                methods[key] = m;
+            }
             if (m == null) return;
             try
             {
