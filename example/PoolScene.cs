@@ -2,7 +2,8 @@
 // (cloth x -8.8..8.9, z -4.4..4.4, balls of radius 0.3 on y 0), six cushions, six pockets with
 // their bottoms and corner walls, the return rail ending at x 11.44, the cue ball with its aiming
 // helpers, fifteen balls, the match's screens and the computer player. Helper colliders that the
-// scripts only sweep with lie on layer 2 (Ignore Raycast). Art and sound are blank placeholders.
+// scripts only sweep with, and the parts under the table, lie on layer 2 (Ignore Raycast). Art and
+// sound are blank placeholders.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -45,9 +46,10 @@ static partial class Scenes
         start.position = new Vector3(10.8f, -1.5f, 3.6f);
         turn.position = new Vector3(11.44f, -1.5f, 3.6f);
         end.position = new Vector3(11.44f, -1.5f, -16.4f);
-        Box("Grill_Turn", grill.transform, new Vector3(12f, -1.5f, 3.6f), new Vector3(0.6f, 1, 1.2f), false);
-        Box("Grill_End", grill.transform, new Vector3(11.44f, -1.5f, -5.6f), Vector3.one, false);
-        Box("Counter", grill.transform, new Vector3(11.44f, -1.5f, 1.5f), new Vector3(1, 1, 0.2f), true);
+        // Under the table, out of the aim's way: the rail's stops and counter.
+        Box("Grill_Turn", grill.transform, new Vector3(12f, -1.5f, 3.6f), new Vector3(0.6f, 1, 1.2f), false).layer = IgnoreRaycast;
+        Box("Grill_End", grill.transform, new Vector3(11.44f, -1.5f, -5.6f), Vector3.one, false).layer = IgnoreRaycast;
+        Box("Counter", grill.transform, new Vector3(11.44f, -1.5f, 1.5f), new Vector3(1, 1, 0.2f), true).layer = IgnoreRaycast;
 
         var balls = new List<Ball>();
         for (int row = 0; row < Rack.Length; row++)
@@ -88,10 +90,12 @@ static partial class Scenes
     }
 
     /// <summary>Cushions, pockets (trigger, bottom, corner wall, the cue ball's start and target
-    /// points) and the bed under the cloth that the cue ball's drop test sweeps down to.</summary>
+    /// points), the floor and the room's walls.</summary>
     static void Table(Transform table)
     {
-        Box("Bed", table, new Vector3(0.05f, -3.5f, 0), new Vector3(17.7f, 1, 8.8f), false);
+        // The floor: what the cue ball's drop test sweeps down to, and a bottom for a falling ball
+        // that another ball knocks out of its pocket.
+        Box("Bottom", table, new Vector3(0.05f, -3.5f, 0), new Vector3(40, 1, 30), false);
         // The room's walls, so that a scan from a pocket outward still meets something.
         foreach (var w in new[] { (new Vector3(0.05f, 0, 10), new Vector3(32, 1, 1)), (new Vector3(0.05f, 0, -10), new Vector3(32, 1, 1)), (new Vector3(-15.5f, 0, 0), new Vector3(1, 1, 20)), (new Vector3(15.6f, 0, 0), new Vector3(1, 1, 20)) })
             Box("Wall", table, w.Item1, w.Item2, false).AddComponent<Rigidbody>().isKinematic = true;
@@ -112,7 +116,7 @@ static partial class Scenes
             Vector3 p = Pockets[i], outward = new Vector3(Math.Sign(p.x) * (Math.Abs(p.x) > 1 ? 1 : 0), 0, Math.Sign(p.z));
             var goal = Sphere("Goal" + i, table, p, 0.6f, true, true);
             goal.tag = "Goal";
-            Box("Bottom" + i, table, p + new Vector3(0, -1, 0), new Vector3(2.2f, 0.4f, 2.2f), false);
+            Box("Bottom" + i, table, p + new Vector3(0, -1, 0), new Vector3(2.2f, 0.4f, 2.2f), false).layer = IgnoreRaycast;
             var corner = Box("Corner" + i, table, p + outward * 1.4f + new Vector3(0, 0.25f, 0), new Vector3(2, 0.7f, 2), false);
             corner.tag = "Corner" + i;
             corner.AddComponent<Rigidbody>().isKinematic = true;
