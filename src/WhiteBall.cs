@@ -1133,6 +1133,8 @@ public class WhiteBall : MonoBehaviour
             BallMovementSprite.gameObject.SetActive(false);
         }
 
+        // Once the 8 is down the table never settles again, so the turn that potted it stays for
+        // CheckForWon, however late the 8 reaches the end of the rail.
         if (IsAllBallStable() && body.velocity.magnitude < 0.1f && !PotedBall.Inst.isWhiteBallOnGrill && !Inst.isWhiteBallInGoal && !Inst.IsWhiteBallOnBotttom && !CollectedBall.Exists(b => b.name.Equals("8")))
         {
             // An empty BallColliderName or one without "Balls" means the cue ball is not parked
