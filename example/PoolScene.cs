@@ -66,7 +66,7 @@ static partial class Scenes
         balls.Sort((a, b) => int.Parse(a.name).CompareTo(int.Parse(b.name)));
 
         var canvas = Kit.Rect("Canvas", null);
-        var white = CueBall(canvas, balls);
+        var white = CueBall(balls);
         var ui = PlayingUi(canvas, white);
         var wb = white.GetComponent<WhiteBall>();
 
@@ -125,6 +125,8 @@ static partial class Scenes
         }
     }
 
+    /// <summary>A box; those the aim's sweeps can meet get a kinematic body, as the computer's aim
+    /// reads the body of whatever it meets.</summary>
     static GameObject Box(string name, Transform parent, Vector3 center, Vector3 size, bool trigger)
     {
         var go = Kit.Go(name, parent, typeof(BoxCollider));
@@ -185,7 +187,7 @@ static partial class Scenes
     }
 
     /// <summary>The cue ball, the stick and every aiming helper WhiteBall reads.</summary>
-    static GameObject CueBall(RectTransform canvas, List<Ball> balls)
+    static GameObject CueBall(List<Ball> balls)
     {
         var white = Sphere("WhiteBall", null, new Vector3(-7, 0, 0), R, false, false);
         white.tag = "CueBall";
@@ -456,7 +458,7 @@ static partial class Scenes
             Console.WriteLine("  aim " + P(wb.stickTrans.forward) + (wb.RedRing.gameObject.activeInHierarchy ? " red ring" : wb.WhiteRing.gameObject.activeInHierarchy ? " white ring" : ""));
         var onTable = wb.Balllist.Select(b => b.name + P(b.transform.position));
         Console.WriteLine("  on the table: " + string.Join(" ", onTable));
-        var off = EngineLoop.AllObjects().Where(g => g.GetComponent<Ball>() != null && !wb.Balllist.Contains(g.GetComponent<Ball>())).OrderBy(g => int.Parse(g.name)).Select(g => g.name + P(g.transform.position) + (g.transform.position.y < -1 ? "rail" : ""));
+        var off = EngineLoop.AllObjects().Where(g => g.GetComponent<Ball>() != null && !wb.Balllist.Contains(g.GetComponent<Ball>())).OrderBy(g => int.Parse(g.name)).Select(g => g.name + (g.transform.position.y < -1 ? " rail " : " falling ") + P(g.transform.position));
         if (off.Any()) Console.WriteLine("  potted: " + string.Join(" ", off));
     }
 }
