@@ -75,7 +75,6 @@ namespace UnityEngine
         /// destroys and the scene load that are due.</summary>
         public static void Frame()
         {
-            Time.frameCount++;
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -84,7 +83,6 @@ namespace UnityEngine
             while (fixedClock >= Time.fixedDeltaTime - 1e-6f)
             {
                 fixedClock -= Time.fixedDeltaTime;
-                Time.fixedTime += Time.fixedDeltaTime;
                 foreach (var b in Live()) Send(b, "FixedUpdate");
                 Physics.Step(Time.fixedDeltaTime);
                 foreach (var co in coroutines.ToList()) if (co.fixedWait && !co.done) co.Step(null);
@@ -169,12 +167,10 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float fixedTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
-        public static int frameCount { get; internal set; }
-        internal static void Reset() { deltaTime = unscaledDeltaTime = time = fixedTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; timeScale = 1; }
     }
 
     public enum RuntimePlatform { WindowsPlayer = 2, OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -236,7 +232,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void Save() { File.WriteAllText(loadedFrom ?? Path.Combine(Application.persistentDataPath, "playerprefs.json"), JsonSerializer.Serialize(Values)); }
         internal static IReadOnlyDictionary<string, string> All { get { return Values; } }
     }
@@ -271,8 +266,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
         public static void LogException(Exception e)
         {
             string at = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim();

@@ -91,7 +91,6 @@ namespace UnityEngine
             if (obj == null) return;
             EngineLoop.Schedule(t, false, () => EngineLoop.Destroy(obj));
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) EngineLoop.Destroy(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
@@ -185,7 +184,6 @@ namespace UnityEngine
             }
             Transform st = src.transform, t = go.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
-            if (st is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
             foreach (var child in st.children)
             {
                 var cc = CopyTree(child.gameObject, map);
@@ -242,11 +240,6 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             foreach (var go in EngineLoop.AllObjects()) if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in EngineLoop.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
     }
@@ -312,18 +305,15 @@ namespace UnityEngine
         {
             foreach (var co in EngineLoop.coroutines) if (co.owner == this && co.stack.Count > 0 && co.stack.First() == routine) co.done = true;
         }
-        public void StopAllCoroutines() { foreach (var co in EngineLoop.coroutines) if (co.owner == this) co.done = true; }
         public void Invoke(string methodName, float time)
         {
             EngineLoop.Schedule(time, false, () => { if (this != null) EngineLoop.Send(this, methodName); }, this);
         }
         public void CancelInvoke() { EngineLoop.timers.RemoveAll(t => t.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineLoop.timers.Any(t => t.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
-    public class WaitForEndOfFrame : YieldInstruction { }
     public class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
     {

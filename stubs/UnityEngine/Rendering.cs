@@ -32,16 +32,13 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture2D mainTexture;
         public Material() { }
-        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -62,7 +59,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
         public static Camera main
         {
             get
@@ -99,11 +95,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
         public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 }

@@ -1,24 +1,6 @@
 // Stand-in for the engine's UI (UnityEngine.UI, UnityEngine.EventSystems) and TextMeshPro
 // (TMPro.TextMeshPro): components that hold their state; nothing is drawn.
 using System;
-using UnityEngine.Events;
-
-namespace UnityEngine.Events
-{
-    public class UnityEvent<T>
-    {
-        event Action<T> listeners;
-        public void AddListener(Action<T> call) { listeners += call; }
-        public void RemoveListener(Action<T> call) { listeners -= call; }
-        public void Invoke(T arg) { listeners?.Invoke(arg); }
-    }
-    public class UnityEvent
-    {
-        event Action listeners;
-        public void AddListener(Action call) { listeners += call; }
-        public void Invoke() { listeners?.Invoke(); }
-    }
-}
 
 namespace UnityEngine.UI
 {
@@ -46,29 +28,13 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
         public float minValue, maxValue = 1f;
-        public SliderEvent onValueChanged = new SliderEvent();
         float current;
-        public float value
-        {
-            get { return current; }
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (v == current) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
     }
 
     public class ScrollRect : Behaviour
