@@ -13,10 +13,7 @@ public class MatchTests : GameTest
     /// <summary>Splash, menu, then offline or the second stake against the computer.</summary>
     static WhiteBall Match(bool computer)
     {
-        Scenes.Register();
-        SceneManager.LoadScene("Splash");
-        EngineLoop.Frame();
-        EngineLoop.Run(3);
+        StartMenu();
         Program.Click("DashBoard", "OnClickMenuButtons", computer ? "one2one" : "offline");
         EngineLoop.Run(1);
         if (computer) Stake();
