@@ -12,11 +12,11 @@ public class EngineTests : GameTest
         {
             Kept();
             var dash = new GameObject("DashBoard", typeof(RectTransform)).AddComponent<DashBoard>();
-            Set(dash, "Header_CoinTxt", new GameObject("Coin").AddComponent<Text>());
-            Set(dash, "Header_UserNameTxt", new GameObject("Name").AddComponent<Text>());
+            Kit.Set(dash, "Header_CoinTxt", new GameObject("Coin").AddComponent<Text>());
+            Kit.Set(dash, "Header_UserNameTxt", new GameObject("Name").AddComponent<Text>());
             var pic = new GameObject("Pic");
             pic.AddComponent<Image>();
-            Set(dash, "Header_profile", pic.AddComponent<IMGLoader>());
+            Kit.Set(dash, "Header_profile", pic.AddComponent<IMGLoader>());
         });
         EngineLoop.Run(0.1f);
         Assert.Equal("10,000", GameObject.Find("Coin").GetComponent<Text>().text);
@@ -33,8 +33,8 @@ public class EngineTests : GameTest
         {
             Kept();
             var splash = new GameObject("Splash").AddComponent<Splash>();
-            foreach (var f in new[] { "Logo", "LogoIcon" }) Set(splash, f, new GameObject(f, typeof(RectTransform)).transform);
-            foreach (var f in new[] { "target", "ImgLogo", "ImgLogoIcon", "div" }) Set(splash, f, new GameObject(f).AddComponent<Image>());
+            foreach (var f in new[] { "Logo", "LogoIcon" }) Kit.Set(splash, f, new GameObject(f, typeof(RectTransform)).transform);
+            foreach (var f in new[] { "target", "ImgLogo", "ImgLogoIcon", "div" }) Kit.Set(splash, f, new GameObject(f).AddComponent<Image>());
         });
         Time.timeScale = 0;
         EngineLoop.Run(2.25f);
@@ -75,8 +75,8 @@ public class EngineTests : GameTest
                 pause = new GameObject("PauseScreen").AddComponent<PauseScreen>();
                 pause.SoundSprites = new[] { Resources.Load<Sprite>("on"), Resources.Load<Sprite>("off") };
                 pause.SoundIcon = new GameObject("SoundIcon").AddComponent<Image>();
-                Set(pause, "BackBtn", new GameObject("Back"));
-                Set(pause, "ResumeBtn", new GameObject("Resume"));
+                Kit.Set(pause, "BackBtn", new GameObject("Back"));
+                Kit.Set(pause, "ResumeBtn", new GameObject("Resume"));
             });
             EngineLoop.Frame();
             return pause;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -27,18 +26,13 @@ public abstract class GameTest : IDisposable
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 
-    protected static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     /// <summary>What the Splash scene keeps for the others: sound, GameData and GC.</summary>
     protected static SoundManager Kept()
     {
         var go = new GameObject("GameData");
         var sound = go.AddComponent<SoundManager>();
-        foreach (var f in new[] { "BG", "SFX", "Playing", "Cue", "Balls", "Pot" }) Set(sound, f, new AudioClip[8]);
-        foreach (var f in new[] { "BGAudio", "SFXAudio", "PlayingAudio", "CueAudio", "PotAudio", "BallsAudio" }) Set(sound, f, go.AddComponent<AudioSource>());
+        foreach (var f in new[] { "BG", "SFX", "Playing", "Cue", "Balls", "Pot" }) Kit.Set(sound, f, new AudioClip[8]);
+        foreach (var f in new[] { "BGAudio", "SFXAudio", "PlayingAudio", "CueAudio", "PotAudio", "BallsAudio" }) Kit.Set(sound, f, go.AddComponent<AudioSource>());
         go.AddComponent<GameData>();
         go.AddComponent<GC>();
         return sound;

@@ -44,7 +44,7 @@ public class PlatformTests : GameTest
             return body;
         });
         var test = new GameObject("Test").AddComponent<Test>();
-        Set(test, "url", url);
+        Kit.Set(test, "url", url);
 
         string log = Log(() =>
         {
