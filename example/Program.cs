@@ -79,6 +79,7 @@ static class Program
         if (hash > 0) { name = target.Substring(0, hash); nth = int.Parse(target.Substring(hash + 1)); }
         var go = Scenes.Active().Where(g => g.name == name).Skip(nth - 1).FirstOrDefault();
         if (go == null) { Console.WriteLine("no active object " + target); return; }
+        if (go.GetComponent<Button>() is Button button && !button.interactable) { Console.WriteLine("locked " + target); return; }
         foreach (var mb in go.GetComponents<MonoBehaviour>())
         {
             var m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(x => x.Name == method);

@@ -61,16 +61,18 @@ public class BillingTests : GameTest
     }
 
     [Fact]
-    public void RewardedVideoLoadsOnTheFirstTapAndPaysFiveHundredWhenWatched()
+    public void RewardedVideoLoadingBoxTurnsIntoTheVideoPaysFiveHundredAndAlertsCloseByThemselves()
     {
         StartMenu();
         SceneManager.LoadScene("Menu");
         EngineLoop.Run(0.1f);
         Program.Click("Header", "OnClickButton", "watchvideo");
         Assert.Equal("Video is Loading...", UI_Header.Inst._rectUI.GetComponentInChildren<BusyAlertBox>().Msg.text);
-        Program.Click("Header", "OnClickButton", "watchvideo");
+        EngineLoop.Frame();
         Assert.Equal("10500", PlayerPrefs.GetString("UserCoin"));
-        Assert.Equal(new[] { "Alert", "Congratulation!" }, Alerts());
+        Assert.Equal(new[] { "Congratulation!" }, Alerts());
+        EngineLoop.Run(2.1f);
+        Assert.Empty(Alerts());
     }
 
     [Fact]

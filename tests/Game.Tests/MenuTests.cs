@@ -53,6 +53,9 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { "200", "500", "800", "1,000", "2,000", "5,000" }, cells.Select(c => c.coinTxt.text));
         Assert.Equal(new[] { "2000", "5000" }, cells.Where(c => !c.GetComponent<Button>().interactable && c.Tilt.enabled).Select(c => c.coins));
         Assert.Equal("1,500", BetCoin_Controller.Inst.coinTxt.text);
+        var locked = Scenes.Active().Where(g => g.name == "BetCell(Clone)").ToList().FindIndex(g => g.GetComponent<BetCoinCell>().coins == "2000");
+        Program.Click("BetCell(Clone)#" + (locked + 1), "OnClickBetCell", null);
+        Assert.Equal("1500", PlayerPrefs.GetString("UserCoin"));
         Assert.Equal(0f, Scale("DashBoard"));
         Program.Click("one2one", "OnClickCloseBtn", null);
         EngineLoop.Frame();
@@ -104,6 +107,12 @@ public class MenuTests : GameTest
         Assert.Equal("Out of Coins", UnityEngine.Object.FindObjectOfType<BusyAlertBox>().Title.text);
         Assert.DoesNotContain(new[] { pc.BuyBtn, pc.SaveBtn, pc.CloseBtn, pc.tableBtn, pc.stickBtn }, b => b.interactable);
         Assert.True(pc.isScrollOff);
+        Program.Click("AlertBox(Clone)", "OnClickButton", "close");
+        EngineLoop.Frame();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<BusyAlertBox>());
+        Assert.True(pc.scroll_rect.enabled && pc.CloseBtn.interactable && pc.tableBtn.interactable && pc.stickBtn.interactable);
+        Program.Click("RTable_05", "OnClick", null);
+        Assert.Equal("RTable_05", pc.CurCell.name);
     }
 
     [Fact]
