@@ -69,6 +69,7 @@ public class DashBoard : MonoBehaviour
 	}
 	void UpdateHeaderCoin(long val)
 	{
+		GameData.Inst.UserTotalCoin = val.ToString();
 		Header_CoinTxt.text = GC.Inst.FormateCoins(val);
 	}
 	void UpdateHeaderProfile(string pp)

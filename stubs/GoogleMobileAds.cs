@@ -1,6 +1,8 @@
 // Stand-in for the GoogleMobileAds plug-in's API (the ad network): no ads are fetched or drawn.
-// Loading makes an ad ready at once; showing one raises its events and prints what was shown.
+// Loading makes an ad ready at once, or fails while the device has no network
+// (Application.internetReachability); showing one raises its events and prints what was shown.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -50,8 +52,9 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            loaded = Application.internetReachability != NetworkReachability.NotReachable;
+            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No network" });
         }
         public bool IsLoaded() { return loaded; }
         public void Show()
@@ -78,8 +81,8 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            loaded = Application.internetReachability != NetworkReachability.NotReachable;
+            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
         public bool IsLoaded() { return loaded; }
         public void Show()

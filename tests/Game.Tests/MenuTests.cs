@@ -64,6 +64,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void StakeScreenTakesTheTierAndLocksOfABalanceThatARewardRaised()
+    {
+        StartMenu("1800");
+        Program.Click("Header", "OnClickButton", "watchvideo");
+        EngineLoop.Frame();
+        Program.Click("DashBoard", "OnClickMenuButtons", "one2one");
+        EngineLoop.Run(1);
+        var cells = BetCoin_Controller.Inst.GetComponentsInChildren<BetCoinCell>();
+        Assert.Equal(("2,300", "500"), (BetCoin_Controller.Inst.coinTxt.text, cells.Min(c => long.Parse(c.coins)).ToString()));
+        Assert.DoesNotContain(cells, c => c.Tilt.enabled == long.Parse(c.coins) <= 2300);
+    }
+
+    [Fact]
     public void J5_PickingAStakeTakesItCountsTheMatchShowsTheVersusScreenAndLoadsPool()
     {
         StartMenu();
