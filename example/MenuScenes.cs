@@ -61,8 +61,10 @@ static partial class Scenes
         header.BetCoin_PreFabe = BetScreen();
         header.Settings_PreFabe = SettingsScreen();
         header.Store_prefab = StoreScreen();
-        header.ProfileScreen_prefab = Kit.Ui("Profile", Kit.Prefabs);
-        header.HelpPrebf = Kit.Ui("Help", Kit.Prefabs);
+        header.ProfileScreen_prefab = ProfileScreen();
+        header.Avtar_prefab = Kit.Button("AvtarCell", Kit.Prefabs).gameObject;
+        header.Avtar_prefab.AddComponent<AvtarCell>();
+        header.HelpPrebf = Kit.Ui("Help", Kit.Prefabs, typeof(Help));
         header.BusyFrndAlertPrefb = AlertBox();
         BetCollection(canvas);
         Customization(canvas);
@@ -96,6 +98,15 @@ static partial class Scenes
         s.SoundIcon = Kit.Image("SoundIcon", s.transform);
         s.NotificIcon = Kit.Image("NotificationIcon", s.transform);
         return s.gameObject;
+    }
+
+    static GameObject ProfileScreen()
+    {
+        var p = Kit.Ui("Profile", Kit.Prefabs, typeof(Profile)).GetComponent<Profile>();
+        p.NameInput = Kit.Ui("Name", p.transform, typeof(InputField)).GetComponent<InputField>();
+        p.ProfilePic = Kit.Ui("ProfilePic", p.transform, typeof(Image), typeof(IMGLoader)).GetComponent<IMGLoader>();
+        p.AvtarContent = Kit.Rect("Avatars", p.transform);
+        return p.gameObject;
     }
 
     static GameObject StoreScreen()

@@ -59,6 +59,12 @@ static class Program
                 break;
             case "drag": Scenes.Drag(new Vector2(F(w[1]), F(w[2]))); EngineLoop.Frame(); break;
             case "slider": Scenes.Slide(F(w[1])); break;
+            case "type":
+                var field = Scenes.Active().Select(g => g.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+                if (field == null) Console.WriteLine("no active input field");
+                else field.text = string.Join(" ", w.Skip(1));
+                EngineLoop.Frame();
+                break;
             case "pause": EngineLoop.Pause(w[1] == "on"); EngineLoop.Frame(); break;
             case "wait": EngineLoop.Run(F(w[1])); break;
             case "show": Show(); break;
@@ -92,6 +98,12 @@ static class Program
         Console.WriteLine("no method " + method + " on " + target);
     }
 
+    /// <summary>An art placeholder's name, or a photo made from a picture file with its size.</summary>
+    static string Picture(Sprite sprite)
+    {
+        return sprite?.texture != null ? "photo " + sprite.texture.width + "x" + sprite.texture.height : sprite?.name;
+    }
+
     /// <summary>What a player would read: the active texts, alert boxes, buttons and open screens.</summary>
     internal static void Show()
     {
@@ -102,7 +114,8 @@ static class Program
             if (t != null && t.enabled && !string.IsNullOrEmpty(t.text) && go.transform.parent?.GetComponent<BusyAlertBox>() == null) Console.WriteLine("  text " + go.name + ": " + t.text);
             var tmp = go.GetComponent<TextMeshPro>();
             if (tmp != null && tmp.enabled && !string.IsNullOrEmpty(tmp.text)) Console.WriteLine("  text " + go.name + ": " + tmp.text);
-            if (go.GetComponent<IMGLoader>() != null) Console.WriteLine("  picture " + go.name + ": " + go.GetComponent<Image>().sprite?.name);
+            if (go.GetComponent<IMGLoader>() != null) Console.WriteLine("  picture " + go.name + ": " + Picture(go.GetComponent<Image>().sprite));
+            if (go.GetComponent<InputField>() is InputField input) Console.WriteLine("  input " + go.name + ": " + input.text);
             if (go.GetComponent<MeshRenderer>() is MeshRenderer mr && mr.material != null && go.transform.parent?.GetComponent<PlayerCustomization>() != null) Console.WriteLine("  preview " + go.name + ": " + mr.material.name);
             var alert = go.GetComponent<BusyAlertBox>();
             if (alert != null)

@@ -30,6 +30,11 @@ namespace UnityEngine.UI
 
     public class Button : Selectable { }
 
+    public class InputField : Selectable
+    {
+        public string text = "";
+    }
+
     public class Slider : Selectable
     {
         public float minValue, maxValue = 1f;

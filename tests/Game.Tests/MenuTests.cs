@@ -140,6 +140,40 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void J10_HelpClosesBackToTheSettingsScreen()
+    {
+        StartMenu();
+        Program.Click("Header", "OnClickButton", "setting");
+        EngineLoop.Frame();
+        Program.Click("setting", "OnClickHelp", null);
+        Program.Click("Help", "OnButtonClick", "close");
+        EngineLoop.Frame();
+        Assert.Null(GameObject.Find("Help"));
+        Assert.Equal(1f, Scale("setting"));
+    }
+
+    [Fact]
+    public void J11_ProfileSavesANameOfFourToTenLettersAndAnAvatarForTheHeader()
+    {
+        StartMenu();
+        Program.Click("Header", "OnClickButton", "profile");
+        EngineLoop.Frame();
+        var name = GameObject.Find("Name").GetComponent<InputField>();
+        Assert.Equal("8P-0001", name.text);
+        name.text = "Ann";
+        Program.Click("profile", "OnButtonClick", "save");
+        Assert.Equal("Name must contain minimum 4 and maximum 10 characters.", UnityEngine.Object.FindObjectOfType<BusyAlertBox>().Msg.text);
+        name.text = "Annabel";
+        Program.Click("profile", "OnButtonClick", "save");
+        Program.Click("5", "BtnAction", null);
+        Program.Click("profile", "OnButtonClick", "close");
+        EngineLoop.Frame();
+        Assert.Null(GameObject.Find("profile"));
+        Assert.Equal(("Annabel", "Useravtar/5"), (Text("UserName"), GameObject.Find("Avatar").GetComponent<Image>().sprite.name));
+        Assert.Equal(("Annabel", "Useravtar/5", "false"), (PlayerPrefs.GetString("UserName"), PlayerPrefs.GetString("UserProfile"), PlayerPrefs.GetString("IsPickFromGallery")));
+    }
+
+    [Fact]
     public void J11_HeaderButtonsOpenTheirScreensAndPages()
     {
         StartMenu();

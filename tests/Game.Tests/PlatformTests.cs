@@ -27,6 +27,22 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void AndroidPhotoPickedOnTheProfileIsCopiedAndShownInTheHeader()
+    {
+        Application.platform = RuntimePlatform.Android;
+        StartMenu();
+        Program.Click("Header", "OnClickButton", "profile");
+        EngineLoop.Frame();
+        string photo = Path.Combine(Application.persistentDataPath, "picked.png");
+        File.WriteAllBytes(photo, new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 64, 0, 0, 0, 48 });
+        Program.Click("AndroidNativeAccessor", "OnPhotoPick", photo);
+        Assert.Equal(File.ReadAllBytes(photo), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "testTexture.png")));
+        Assert.Equal("true", PlayerPrefs.GetString("IsPickFromGallery"));
+        var header = GameObject.Find("Avatar").GetComponent<Image>().sprite.texture;
+        Assert.Equal((64, 48), (header.width, header.height));
+    }
+
+    [Fact]
     public void PaymentTestPostsItsFormToTheServerAndLogsTheReply()
     {
         var listener = new HttpListener();
