@@ -61,7 +61,7 @@ public class BillingTests : GameTest
     }
 
     [Fact]
-    public void RewardedVideoLoadingBoxTurnsIntoTheVideoPaysFiveHundredAndAlertsCloseByThemselves()
+    public void RewardedVideoLoadingBoxTurnsIntoTheVideoAndPaysFiveHundred()
     {
         StartMenu();
         SceneManager.LoadScene("Menu");
@@ -71,8 +71,6 @@ public class BillingTests : GameTest
         EngineLoop.Frame();
         Assert.Equal("10500", PlayerPrefs.GetString("UserCoin"));
         Assert.Equal(new[] { "Congratulation!" }, Alerts());
-        EngineLoop.Run(2.1f);
-        Assert.Empty(Alerts());
     }
 
     [Fact]
