@@ -411,11 +411,13 @@ public class Playing_Ui : MonoBehaviour
     }
 
     /// <summary>
-    /// Any running timer is flagged to stop first; both players' timers share _coroutine and
-    /// running, so only one turn timer is active at a time.
+    /// Any running timer is stopped first; both players' timers share _coroutine and running, so
+    /// only one turn timer is active at a time.
     /// </summary>
     internal void StartTimerFillImg1(float time, bool user)
     {
+        if (_coroutine != null)
+            StopCoroutine(_coroutine);
         showWait_Time1(false);
         Filledimg1.fillAmount = 0;
         _coroutine = RadialProgress1(time);
@@ -481,6 +483,8 @@ public class Playing_Ui : MonoBehaviour
 
     internal void StartTimerFillImg2(float time, bool user)
     {
+        if (_coroutine != null)
+            StopCoroutine(_coroutine);
         showWait_Time2(false);
         Filledimg2.fillAmount = 0;
         _coroutine = RadialProgress2(time);

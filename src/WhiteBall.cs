@@ -2183,14 +2183,15 @@ public class WhiteBall : MonoBehaviour
     }
     /// <summary>
     /// The turn is already passed before this runs. The new player's input stays locked through the
-    /// message, and then their 30 s timer starts.
+    /// message, and then their 30 s timer starts, unless the computer has played that turn meanwhile.
     /// </summary>
     private IEnumerator TimeUp(int turn)
     {
         yield return StartCoroutine(showtext("Time Up!!"));
         TouchOff = false;
         mySlider.interactable = true;
-        StartTimer(turn);
+        if (turn == current_Turn)
+            StartTimer(turn);
     }
     private IEnumerator takeNewPos()
     {

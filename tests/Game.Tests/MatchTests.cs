@@ -136,6 +136,18 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void AfterATimeOutTheComputerPlaysItsTurnAndThePlayersNextTurnRunsItsFullRing()
+    {
+        var wb = Match(true);
+        Assert.True(Until(() => wb.current_Turn == 1, 32));
+        Assert.True(Until(() => wb.body.velocity.magnitude > 1, 20));
+        Assert.True(Until(() => wb.current_Turn == 0 && wb.IsAllBallStable(), 60));
+        float start = Time.time;
+        Assert.True(Until(() => wb.current_Turn == 1, 32));
+        Assert.True(Time.time - start > 29.5f);
+    }
+
+    [Fact]
     public void J19_TheEightWinsOnceTheGroupIsClearedAndLosesBefore_AWinAgainstTheComputerIsPaid()
     {
         var wb = Match(true);
