@@ -150,8 +150,11 @@ static partial class Scenes
         if (kinematic) rb.useGravity = false;
         else
         {
-            rb.drag = PoolPhysicsManager.DRAG;
-            rb.angularDrag = PoolPhysicsManager.ANGULAR_DRAG;
+            // Matched to the values WhiteBall.AddRigidBody gives a ball body (that method adds a
+            // body of its own and nothing calls it, so they are not read from it).
+            rb.mass = 5;
+            rb.drag = 0.5f;
+            rb.angularDrag = 0.5f;
             rb.constraints = RigidbodyConstraints.FreezePositionY;
         }
         return go;
@@ -385,7 +388,9 @@ static partial class Scenes
         robot.StickTrans = wb.stickTrans;
         robot.DummyCueBall = wb.dummyCueBall.gameObject;
         robot.DummyOtherBall = wb.DummyOtherBall;
-        robot.First_RoboHitDirectionList = new[] { 0f, 0.5f, -0.5f }.Select(z => Mark("RoboHitDirection", robot.transform, new Vector3(10, 0, z))).ToList();
+        // Robot reads a waypoint's position as a direction from the origin, so each is the cue
+        // ball's centre where the break meets the 1 (full, or 0.2 to a side), seen from its spot.
+        robot.First_RoboHitDirectionList = new[] { 0f, 0.2f, -0.2f }.Select(z => Mark("RoboHitDirection", robot.transform, new Vector3(4.45f - Mathf.Sqrt(4 * R * R - z * z), 0, z) - white.transform.position)).ToList();
         robot.StickToHide = wb.stickTrans.GetChild(0).gameObject;
         robot.CueBallToHide = wb.dummyCueBall.gameObject;
         robot.TargetPointToHide = wb.targetPoint.gameObject;

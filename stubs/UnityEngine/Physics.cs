@@ -250,11 +250,7 @@ namespace UnityEngine
             {
                 if (b.useGravity) b.velocity += gravity * dt;
                 b.velocity = b.Free(b.velocity * Mathf.Max(0, 1 - b.drag * dt));
-                Vector3 move = b.velocity * dt;
-                var s = b.GetComponent<SphereCollider>();
-                if (s != null && cols.Contains(s) && !s.isTrigger && Cast(cols, s.Center, move, s.Radius - Skin / 2, move.magnitude, b.transform, true, out RaycastHit hit))
-                    move = move.normalized * hit.distance;
-                b.position += move;
+                Move(b, b.velocity * dt, cols);
             }
             var touching = new Dictionary<(Collider, Collider), Collision>();
             var inside = new HashSet<(Collider, Collider)>();
@@ -274,7 +270,7 @@ namespace UnityEngine
                     {
                         if (gap < 0) { inside.Add((s, c)); inside.Add((c, s)); }
                     }
-                    else if (!b.isKinematic && gap < Skin) Touch(b, s, c, gap, point, n, touching);
+                    else if (!b.isKinematic && gap < Skin) Touch(b, s, c, gap, point, n, touching, cols);
                 }
             }
             var was = contacts;
@@ -291,20 +287,31 @@ namespace UnityEngine
             foreach (var p in wasInside) if (!inside.Contains(p)) Send(p.Item1, "OnTriggerExit", p.Item2);
         }
 
-        /// <summary>Pushes body b's sphere s out of c along n (the normal of c toward s) and stops the
-        /// approach: against a free body the normal parts of the velocities are exchanged as in an
-        /// elastic hit (swapped for equal masses), against anything else the approach is removed.</summary>
-        static void Touch(Rigidbody b, SphereCollider s, Collider c, float gap, Vector3 point, Vector3 n, Dictionary<(Collider, Collider), Collision> touching)
+        /// <summary>Moves body b, its sphere stopping where it meets a solid shape (one that it
+        /// touches too) other than the one it parts from.</summary>
+        static void Move(Rigidbody b, Vector3 move, List<Collider> cols, Collider from = null)
+        {
+            var s = b.GetComponent<SphereCollider>();
+            if (s != null && cols.Contains(s) && !s.isTrigger && Cast(from == null ? cols : cols.Where(x => x != from).ToList(), s.Center, move, s.Radius - Skin / 2, move.magnitude, b.transform, true, out RaycastHit hit))
+                move = move.normalized * hit.distance;
+            b.position += move;
+        }
+
+        /// <summary>Pushes body b's sphere s out of c along n (the normal of c toward s), as a move
+        /// that stops at a solid shape, and stops the approach: against a free body the normal parts
+        /// of the velocities are exchanged as in an elastic hit (swapped for equal masses), against
+        /// anything else the approach is removed.</summary>
+        static void Touch(Rigidbody b, SphereCollider s, Collider c, float gap, Vector3 point, Vector3 n, Dictionary<(Collider, Collider), Collision> touching, List<Collider> cols)
         {
             Rigidbody o = c.attachedRigidbody;
             bool free = o != null && !o.isKinematic;
             Vector3 ov = free ? o.velocity : Vector3.zero, rel = ov - b.velocity;
             if (gap < 0 && free)
             {
-                b.position += b.Free(n * (-gap / 2));
-                o.position -= o.Free(n * (-gap / 2));
+                Move(b, b.Free(n * (-gap / 2)), cols, c);
+                Move(o, o.Free(n * (gap / 2)), cols, s);
             }
-            else if (gap < 0) b.position += b.Free(n * -gap);
+            else if (gap < 0) Move(b, b.Free(n * -gap), cols, c);
             float vn = Vector3.Dot(b.velocity - ov, n);
             if (vn < 0)
             {

@@ -112,6 +112,22 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void J17_TheStrongestBreakLeavesEveryBallOnTheClothInAPocketOrOnTheRail()
+    {
+        Match(false);
+        Scenes.Drag(new Vector2(0, 15));
+        Scenes.Slide(1.5f);
+        EngineLoop.Run(10);
+        foreach (var ball in Enumerable.Range(1, 15).Select(i => GameObject.Find(i.ToString())).Append(GameObject.Find("WhiteBall")))
+        {
+            Vector3 p = ball.transform.position;
+            bool table = Mathf.Abs(p.x) < 9.7f && Mathf.Abs(p.z) < 5.3f && p.y > -1.3f;
+            bool rail = Mathf.Abs(p.x - 11.44f) < 0.7f && p.y < -1.3f && p.y > -2 && p.z > -16.5f && p.z < 3.7f;
+            Assert.True(table || rail, ball.name + " at " + p);
+        }
+    }
+
+    [Fact]
     public void J18_ScratchGivesBallInHandAndPassesTheTurn_APotKeepsItAndDecidesGroups_TimeOutPassesIt()
     {
         var wb = Match(false);
@@ -184,6 +200,20 @@ public class MatchTests : GameTest
         Assert.True(Until(() => wb.body.velocity.magnitude > 1, 5));
         Assert.True(Until(() => wb.current_Turn == 0 && wb.IsAllBallStable(), 60));
         Assert.True(wb.mySlider.interactable && !wb.isRobotTurn);
+    }
+
+    /// <summary>As in the issue: the player's full-power break, then the player's time runs out
+    /// and the computer plays its own shot.</summary>
+    [Fact]
+    public void J20_AfterTheBreakTheComputersShotReachesABall()
+    {
+        var wb = Match(true);
+        Scenes.Drag(new Vector2(0, 15));
+        Scenes.Slide(1.5f);
+        Assert.True(Until(() => wb.current_Turn == 1 && wb.IsAllBallStable(), 45));
+        var at = wb.Balllist.ToDictionary(b => b, b => b.transform.position);
+        Assert.True(Until(() => wb.body.velocity.magnitude > 1, 20));
+        Assert.True(Until(() => at.Any(b => (b.Key.transform.position - b.Value).magnitude > 0.3f), 10));
     }
 
     [Fact]
