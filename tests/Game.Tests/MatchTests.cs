@@ -214,8 +214,8 @@ public class MatchTests : GameTest
         Assert.True(wb.mySlider.interactable && !wb.isRobotTurn);
     }
 
-    /// <summary>As in the issue: the player's full-power break, then the player's time runs out
-    /// and the computer plays its own shot.</summary>
+    /// <summary>The player's full-power break, then the player's time runs out and the computer
+    /// plays its own shot.</summary>
     [Fact]
     public void J20_AfterTheBreakTheComputersShotReachesABall()
     {
