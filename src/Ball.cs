@@ -106,8 +106,8 @@ public class Ball : MonoBehaviour
 
             Debug.DrawRay(body.position, R, Color.red, 5);
 
-            // Angle between incoming direction and contact line. Values over 90 are reduced by 90
-            // further down, so 120 becomes 30.
+            // Angle between incoming direction and contact line. Values over 90 are folded back
+            // further down, so 120 becomes 60.
             float angle = Vector3.Angle(prevVelocity, R);
 
             Rigidbody otherbody = col.gameObject.GetComponent<Rigidbody>();
@@ -135,7 +135,7 @@ public class Ball : MonoBehaviour
                     // On the robot's turn, the planned pair gets a scripted result: the target
                     // moves along otherballnormalpoint at half the relative speed and this ball
                     // goes backward at a fifth.
-                    if (Robot.Inst.whiteBallCollider.Contains(this.name) && col.collider.name.Contains(Robot.Inst.OtherBallCollider))
+                    if (Robot.Inst.whiteBallCollider.Equals(this.name) && col.collider.name.Equals(Robot.Inst.OtherBallCollider))
                     {
                         SoundManager.Inst.PlayBallsSound(0);
                         float m1 = col.relativeVelocity.magnitude * -0.2f;
@@ -161,7 +161,7 @@ public class Ball : MonoBehaviour
                 {
                     if (angle > 90)
                     {
-                        angle -= 90;
+                        angle = 180 - angle;
                     }
 
                     // Impacts of 2 or less add no impulse here; OnCollisionStay covers slow
@@ -188,7 +188,7 @@ public class Ball : MonoBehaviour
             {
                 if (angle > 90)
                 {
-                    angle -= 90;
+                    angle = 180 - angle;
                 }
 
                 if (col.relativeVelocity.magnitude > 2f)

@@ -43,7 +43,7 @@ public class LocalNotificationControllerAndroid : MonoBehaviour
             System.DateTime dt = System.DateTime.Now;
 
             int CurrentHour = dt.Hour;
-            string k = string.Format("{0:tt}", System.DateTime.Now);
+            string k = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:tt}", System.DateTime.Now);
             if (CurrentHour.Equals(9))
             {
                 if (k.Equals("AM") || k.Equals("am"))

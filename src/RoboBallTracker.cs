@@ -122,8 +122,8 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 // With a non-empty list, two checks must both pass before adding.
                                 // The last entry is tested first, and when it already names this
-                                // ball the full scan in isSameObject is skipped. Both checks
-                                // compare against GetField("ball").ToString().
+                                // ball the full scan in isSameObject is skipped. The first check
+                                // compares against GetField("ball").ToString(), quotes included.
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
                                     // This runs only when the last entry differs, so a ball that

@@ -59,8 +59,7 @@ public class RotationObject : MonoBehaviour {
         Vector3 wolrdCurrPoint = cam.ScreenToWorldPoint(
             CurrentMousePos);
 
-        // MouseStartPoint holds screen pixels while wolrdCurrPoint is in world units, so this
-        // distance mixes the two spaces.
+        // A drag shorter than one world unit from the press point is ignored.
         Vector3 dif = MouseStartPoint - wolrdCurrPoint;
         if (dif.magnitude >= 1)
         {
@@ -92,7 +91,10 @@ public class RotationObject : MonoBehaviour {
     private void MouseDown()
     {
        down = true;
+        // Kept in world units on this object's plane, as RotateObject measures the drag.
         MouseStartPoint = Input.mousePosition;
+        MouseStartPoint.z = cam.transform.position.y - transform.position.y;
+        MouseStartPoint = cam.ScreenToWorldPoint(MouseStartPoint);
         StickStart = transform.rotation;
     }
 

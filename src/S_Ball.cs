@@ -54,8 +54,8 @@ public class S_Ball : MonoBehaviour
             if (col.relativeVelocity.magnitude > 2.0f)
             {
                 // Only impacts faster than 2 push the other ball; the push shrinks with angle, so
-                // a 45 degree hit gives half and 90 degrees gives none.
-                col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(dir * col.relativeVelocity.magnitude * 0.5f * (1f - (angle / 90f)), col.contacts[0].point, ForceMode.Impulse);
+                // a 45 degree hit gives half and 90 degrees or more gives none.
+                col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(dir * col.relativeVelocity.magnitude * 0.5f * (1f - (Mathf.Min(angle, 90f) / 90f)), col.contacts[0].point, ForceMode.Impulse);
             }
         }
     }
@@ -69,7 +69,7 @@ public class S_Ball : MonoBehaviour
             // exactly one push path.
             if (col.relativeVelocity.magnitude < 2.0f)
             {
-                col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(dir * col.relativeVelocity.magnitude * 0.5f * (1f - (angle / 90f)), col.contacts[0].point, ForceMode.Impulse);
+                col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(dir * col.relativeVelocity.magnitude * 0.5f * (1f - (Mathf.Min(angle, 90f) / 90f)), col.contacts[0].point, ForceMode.Impulse);
             }
         }
     }

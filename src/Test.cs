@@ -99,7 +99,7 @@ public class Test : MonoBehaviour
 
         byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonStr);  
 
-        localWWW = new WWW(url, data);
+        localWWW = new WWW(url, data, headers);
 
         StartCoroutine(WaitForRequest(localWWW));
 

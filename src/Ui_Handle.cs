@@ -31,8 +31,10 @@ public class Ui_Handle : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Reads the first collected ball every frame, so the list must not be empty; a name that
-		// is not a number parses as 0 and shows solids.
+		// Reads the first collected ball every frame once there is one; a name that is not a
+		// number parses as 0 and shows solids.
+		if (collected_Ball.Count == 0)
+			return;
 		int.TryParse(collected_Ball[0].gameObject.name,out collected_BallNum);
 		if(isCount == true){
 			BallDecide (collected_BallNum);

@@ -1452,6 +1452,7 @@ public class WhiteBall : MonoBehaviour
                 if (val >= 9)
                 {
                     BallDecideText.gameObject.SetActive(true);
+                    BallDecideText.text = "You are Stripes";
                     stripes = current_Turn;
                     solid = Next_Turn(current_Turn);
                     StartCoroutine(DisableText());
@@ -1664,9 +1665,9 @@ public class WhiteBall : MonoBehaviour
             body.position = tempPos;
 
             dummyCueBall.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-            dummyCueBall.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+            dummyCueBall.gameObject.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotation;
             gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-            gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+            gameObject.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotation;
 
         }
         else
@@ -2448,7 +2449,7 @@ public class WhiteBall : MonoBehaviour
             // relative speed, for example 8 → 4 each.
             if (Inst.AfterBorderColliderName != string.Empty)
             {
-                if (Inst.AfterBorderColliderName.Contains(col.collider.name))
+                if (Inst.AfterBorderColliderName.Equals(col.collider.name))
                 {
                     SoundManager.Inst.PlayBallsSound(0);
                     float Newballvelocity = col.relativeVelocity.magnitude * 0.5f;
@@ -2479,7 +2480,8 @@ public class WhiteBall : MonoBehaviour
                     {
                         OtherBAllDir = col.contacts[0].normal.normalized * -1;
                     }
-                    OtherBAllDir = col.contacts[0].normal.normalized * -1;
+                    else
+                        OtherBAllDir = UpOthreBallDir;
                 }
                 else
                 {
@@ -2826,7 +2828,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner0_Target.position - Goal0_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
                 }
@@ -2843,7 +2845,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner1_Target.position - Goal1_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
                 }
@@ -2860,7 +2862,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner2_Target.position - Goal2_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
                 }
@@ -2877,7 +2879,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner3_Target.position - Goal3_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
                 }
@@ -2894,7 +2896,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner4_Target.position - Goal4_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
 
@@ -2914,7 +2916,7 @@ public class WhiteBall : MonoBehaviour
                 Vector3 direction = Corner5_Target.position - Goal5_StartPoint.position;
                 body.constraints = RigidbodyConstraints.None;
                 body.useGravity = true;
-                if (body.velocity.magnitude > 0.5f)
+                if (speed1 > 0.5f)
                 {
                     body.AddForceAtPosition(direction * speed1 * 1.5f, body.position, ForceMode.VelocityChange);
                 }

@@ -26,6 +26,12 @@ namespace UnityEngine
     {
         readonly Task<HttpReply> reply;
         public WWW(string url, byte[] postData) { reply = HttpReply.Send(url, "POST", new ByteArrayContent(postData)); }
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            var body = new ByteArrayContent(postData);
+            foreach (var h in headers) body.Headers.TryAddWithoutValidation(h.Key, h.Value);
+            reply = HttpReply.Send(url, "POST", body);
+        }
         public override bool keepWaiting { get { return !reply.IsCompleted; } }
         public bool isDone { get { return reply.IsCompleted; } }
         public string error { get { return isDone ? reply.Result.error : null; } }

@@ -208,8 +208,16 @@ public class MatchTests : GameTest
         Scenes.Slide(0.6f);
         Assert.True(Until(() => wb.current_Turn == 1 && wb.isBallMoveable && wb.IsAllBallStable(), 5));
         Assert.Equal(new Vector3(-7, 0, 0), wb.transform.position);
-        Assert.True(Until(() => wb.transform.position.x > -6, 20));
+        bool repeated = false;
+        Assert.True(Until(() =>
+        {
+            repeated |= wb.RoboTrack_Balls.GroupBy(b => b.GetField("ball").ToString()).Any(g => g.Count() > 1);
+            return wb.transform.position.x > -6;
+        }, 20));
+        Assert.False(repeated, "a tracked ball is listed once");
         Assert.True(Until(() => wb.body.velocity.magnitude > 1, 5));
+        EngineLoop.Run(0.5f);
+        Assert.DoesNotContain(EngineLoop.timers, t => t.owner is Robot);
         Assert.True(Until(() => wb.current_Turn == 0 && wb.IsAllBallStable(), 60));
         Assert.True(wb.mySlider.interactable && !wb.isRobotTurn);
     }

@@ -37,4 +37,33 @@ public class PhysicsTests : GameTest
         Assert.Equal(new Vector3(0, 0, 1), body.position);
         Assert.Equal(Vector3.zero, body.velocity);
     }
+
+    /// <summary>A ball caught up from behind gives the one behind it no push back toward itself.</summary>
+    [Fact]
+    public void SimpleBallHitFromBehindDoesNotPullTheHitter()
+    {
+        Rigidbody front = null, back = null;
+        SceneManager.Build(() =>
+        {
+            front = Body("Front", 0);
+            front.gameObject.AddComponent<S_Ball>();
+            back = Body("Back", -2);
+            back.gameObject.tag = "Ball";
+        });
+        front.velocity = new Vector3(1, 0, 0);
+        back.velocity = new Vector3(6, 0, 0);
+        EngineLoop.Run(0.5f);
+        Assert.True(back.velocity.x < 1.5f, "the hitter keeps no more than the front ball's speed");
+    }
+
+    static Rigidbody Body(string name, float x)
+    {
+        var ball = new GameObject(name);
+        ball.transform.position = new Vector3(x, 0, 0);
+        ball.AddComponent<SphereCollider>().radius = 0.3f;
+        var body = ball.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.constraints = RigidbodyConstraints.FreezePositionY;
+        return body;
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -21,6 +22,20 @@ public class PlatformTests : GameTest
         });
         EngineLoop.Frame();
         Assert.Contains("com.macaronics.notification.AlarmReceiver.stopAlarm()", Log(() => EngineLoop.Pause(false)));
+
+        var culture = CultureInfo.CurrentCulture;
+        int offset = (9 - DateTime.UtcNow.Hour + 24) % 24;
+        offset = offset > 14 ? offset - 24 : offset;
+        Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" + offset : offset < 0 ? "+" + -offset : ""));
+        TimeZoneInfo.ClearCachedData();
+        CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+        try { Assert.Contains("startAlarm", Log(() => EngineLoop.Pause(true))); }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            Environment.SetEnvironmentVariable("TZ", null);
+            TimeZoneInfo.ClearCachedData();
+        }
 
         PlayerPrefs.SetString("NOTI", "OFF");
         Assert.DoesNotContain("Alarm", Log(() => { EngineLoop.Pause(true); EngineLoop.Pause(false); }));
@@ -69,8 +84,17 @@ public class PlatformTests : GameTest
             while (!received.IsCompleted && DateTime.Now < until) System.Threading.Thread.Sleep(10);
             for (int i = 0; i < 200; i++) { EngineLoop.Frame(); System.Threading.Thread.Sleep(5); }
         });
+        Task<string> type = Task.Run(() =>
+        {
+            var ctx = listener.GetContext();
+            ctx.Response.Close();
+            return ctx.Request.ContentType;
+        });
+        test.POST("{}");
+        Assert.True(type.Wait(10000));
         listener.Stop();
 
+        Assert.Equal("application/json", type.Result);
         string form = WebUtility.UrlDecode(received.Result);
         Assert.StartsWith("data={", form);
         Assert.Contains("\"PackageName\":\"com.pelravo.pool\"", form);
@@ -85,10 +109,12 @@ public class PlatformTests : GameTest
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         var stick = new GameObject("Stick").AddComponent<RotationObject>();
         stick.cam = cam;
+        stick.transform.rotation = Quaternion.Euler(0, 45, 0);
 
         Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         Input.SetMouseButton(0, true);
-        EngineLoop.Frame();
+        EngineLoop.Run(1f);
+        Assert.Equal(45f, stick.transform.eulerAngles.y, 1);
         Input.mousePosition = new Vector3(Screen.width / 2, Screen.height, 0);
         EngineLoop.Run(2f);
         Assert.True(Vector3.Angle(-stick.transform.right, Vector3.forward) < 2f);
@@ -108,6 +134,8 @@ public class PlatformTests : GameTest
         var label = new GameObject("BallDecide").AddComponent<Text>();
         var handle = new GameObject("Ui_Handle").AddComponent<Ui_Handle>();
         handle.ball_Decide = label;
+        handle.isCount = true;
+        Assert.Empty(Log(() => EngineLoop.Frame()));
         handle.collected_Ball.Add(Ball("11", shelf));
         handle.isCount = true;
         EngineLoop.Frame();
