@@ -22,13 +22,8 @@ public class PhysicsTests : GameTest
         {
             Box("Border", new Vector3(3, 0, 0), new Vector3(1, 1, 10), false);
             Box("Goal", new Vector3(-3, 0, 0), new Vector3(1, 1, 10), true);
-            var ball = new GameObject("Ball");
-            ball.transform.position = new Vector3(0, 0, 1);
-            ball.AddComponent<SphereCollider>().radius = 0.3f;
-            body = ball.AddComponent<Rigidbody>();
-            body.useGravity = false;
-            body.constraints = RigidbodyConstraints.FreezePositionY;
-            ball.AddComponent<S_Ball>();
+            body = Body("Ball", new Vector3(0, 0, 1));
+            body.gameObject.AddComponent<S_Ball>();
         });
         body.AddForce(new Vector3(5, 0, 0), ForceMode.VelocityChange);
         EngineLoop.Run(0.6f);
@@ -45,9 +40,9 @@ public class PhysicsTests : GameTest
         Rigidbody front = null, back = null;
         SceneManager.Build(() =>
         {
-            front = Body("Front", 0);
+            front = Body("Front", Vector3.zero);
             front.gameObject.AddComponent<S_Ball>();
-            back = Body("Back", -2);
+            back = Body("Back", new Vector3(-2, 0, 0));
             back.gameObject.tag = "Ball";
         });
         front.velocity = new Vector3(1, 0, 0);
@@ -56,10 +51,10 @@ public class PhysicsTests : GameTest
         Assert.True(back.velocity.x < 1.5f, "the hitter keeps no more than the front ball's speed");
     }
 
-    static Rigidbody Body(string name, float x)
+    static Rigidbody Body(string name, Vector3 position)
     {
         var ball = new GameObject(name);
-        ball.transform.position = new Vector3(x, 0, 0);
+        ball.transform.position = position;
         ball.AddComponent<SphereCollider>().radius = 0.3f;
         var body = ball.AddComponent<Rigidbody>();
         body.useGravity = false;

@@ -137,7 +137,6 @@ public class PlatformTests : GameTest
         handle.isCount = true;
         Assert.Empty(Log(() => EngineLoop.Frame()));
         handle.collected_Ball.Add(Ball("11", shelf));
-        handle.isCount = true;
         EngineLoop.Frame();
         Assert.Equal("You Are Stripes", label.text);
 
