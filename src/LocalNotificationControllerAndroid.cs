@@ -40,16 +40,14 @@ public class LocalNotificationControllerAndroid : MonoBehaviour
 
         if (isSet)
         {
-            System.DateTime dt = System.DateTime.Now;
-
-            int CurrentHour = dt.Hour;
-            string k = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:tt}", System.DateTime.Now);
+            int CurrentHour = System.DateTime.Now.Hour;
+            string amPm = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:tt}", System.DateTime.Now);
             if (CurrentHour.Equals(9))
             {
-                if (k.Equals("AM") || k.Equals("am"))
+                if (amPm.Equals("AM") || amPm.Equals("am"))
                 {
-                    string rewardedText = "Join me on classic 8 Ball Pool Game!!";
-                    nativeObj.CallStatic("startAlarm", "Pelravo Pool", "Pelravo Pool", rewardedText, 50);
+                    string notificationText = "Join me on classic 8 Ball Pool Game!!";
+                    nativeObj.CallStatic("startAlarm", "Pelravo Pool", "Pelravo Pool", notificationText, 50);
                 }
             }
         }
