@@ -81,7 +81,7 @@ public class Test : MonoBehaviour
     {
         var request = new UnityWebRequest(url, "POST");
         byte[] bodyRaw = System.Text.Encoding.UTF8.GetBytes(bodyJsonString);
-        request.uploadHandler = (UploadHandler)new UploadHandlerRaw(bodyRaw);
+        request.uploadHandler = new UploadHandlerRaw(bodyRaw);
 
         yield return request.Send();
 
