@@ -215,11 +215,10 @@ public class InAppPurchase : MonoBehaviour
     private void AddBatPack()
     {
         long tempCoin = long.Parse(PlayerPrefs.GetString("UserCoin"));
-        JSONObject logindata = new JSONObject(JSONObject.Type.ARRAY);
-        logindata = GameData.Inst.PurchaseCoinData.GetField("data");
+        JSONObject coinPacks = GameData.Inst.PurchaseCoinData.GetField("data");
         if (curPackId.Equals("poolchipspack1"))
         {
-            tempCoin += long.Parse(GC.Inst.GetTrimmed(logindata[0].GetField("coins")));
+            tempCoin += long.Parse(GC.Inst.GetTrimmed(coinPacks[0].GetField("coins")));
             PlayerPrefs.SetString("UserCoin", tempCoin.ToString());
             PoolEventManager.UpdateCoins(long.Parse(PlayerPrefs.GetString("UserCoin")));
 
@@ -227,7 +226,7 @@ public class InAppPurchase : MonoBehaviour
         }
         else if (curPackId.Equals("poolchipspack2"))
         {
-            tempCoin += long.Parse(GC.Inst.GetTrimmed(logindata[1].GetField("coins")));
+            tempCoin += long.Parse(GC.Inst.GetTrimmed(coinPacks[1].GetField("coins")));
             PlayerPrefs.SetString("UserCoin", tempCoin.ToString());
             PoolEventManager.UpdateCoins(long.Parse(PlayerPrefs.GetString("UserCoin")));
 
@@ -235,7 +234,7 @@ public class InAppPurchase : MonoBehaviour
         }
         else if (curPackId.Equals("poolchipspack3"))
         {
-            tempCoin += long.Parse(GC.Inst.GetTrimmed(logindata[2].GetField("coins")));
+            tempCoin += long.Parse(GC.Inst.GetTrimmed(coinPacks[2].GetField("coins")));
             PlayerPrefs.SetString("UserCoin", tempCoin.ToString());
             PoolEventManager.UpdateCoins(long.Parse(PlayerPrefs.GetString("UserCoin")));
 
@@ -243,7 +242,7 @@ public class InAppPurchase : MonoBehaviour
         }
         else if (curPackId.Equals("poolchipspack4"))
         {
-            tempCoin += long.Parse(GC.Inst.GetTrimmed(logindata[3].GetField("coins")));
+            tempCoin += long.Parse(GC.Inst.GetTrimmed(coinPacks[3].GetField("coins")));
             PlayerPrefs.SetString("UserCoin", tempCoin.ToString());
             PoolEventManager.UpdateCoins(long.Parse(PlayerPrefs.GetString("UserCoin")));
 
