@@ -53,11 +53,11 @@ public class RoboBallTracker : MonoBehaviour
         BallTracker_right = gameObject.transform.GetChild(1).gameObject.transform;
     }
     /// <summary>
-    /// Returns true when the name is absent from the list and false when it is present, the
-    /// opposite of what the name suggests. An empty list returns true. Each entry's "ball" field is
-    /// compared without the quotes its ToString() keeps.
+    /// Returns true when the name is absent from the list and false when it is present. An empty
+    /// list returns true. Each entry's "ball" field is compared without the quotes its ToString()
+    /// keeps.
     /// </summary>
-    bool isSameObject(string ballName, List<JSONObject> Balllist)
+    bool isNotListed(string ballName, List<JSONObject> Balllist)
     {
         for(int i = 0; i < Balllist.Count; i++)
         {
@@ -122,13 +122,13 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 // With a non-empty list, two checks must both pass before adding.
                                 // The last entry is tested first, and when it already names this
-                                // ball the full scan in isSameObject is skipped. The first check
+                                // ball the full scan in isNotListed is skipped. The first check
                                 // compares against GetField("ball").ToString(), quotes included.
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
                                     // This runs only when the last entry differs, so a ball that
                                     // is neither last nor listed anywhere earlier gets added.
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -174,7 +174,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -205,7 +205,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -236,7 +236,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -267,7 +267,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -298,7 +298,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -330,7 +330,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -362,7 +362,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -393,7 +393,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -424,7 +424,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -455,7 +455,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -486,7 +486,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -517,7 +517,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -548,7 +548,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                     if (isStatus)
                                     {
                                         JSONObject TrackJson = new JSONObject();
@@ -602,7 +602,7 @@ public class RoboBallTracker : MonoBehaviour
                                             // nothing.
                                             if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                             {
-                                                bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                                bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                                 if (isStatus)
                                                 {
                                                     JSONObject TrackJson = new JSONObject();
@@ -639,7 +639,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -670,7 +670,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -701,7 +701,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -732,7 +732,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -763,7 +763,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -794,7 +794,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -826,7 +826,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -876,7 +876,7 @@ public class RoboBallTracker : MonoBehaviour
                                             // nothing.
                                             if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                             {
-                                                bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                                bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                                 if (isStatus)
                                                 {
                                                     JSONObject TrackJson = new JSONObject();
@@ -913,7 +913,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -944,7 +944,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -975,7 +975,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -1006,7 +1006,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -1037,7 +1037,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -1068,7 +1068,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
@@ -1099,7 +1099,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isSameObject(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
+                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
                                             if (isStatus)
                                             {
                                                 JSONObject TrackJson = new JSONObject();
