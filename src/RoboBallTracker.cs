@@ -128,8 +128,7 @@ public class RoboBallTracker : MonoBehaviour
                                 {
                                     // This runs only when the last entry differs, so a ball that
                                     // is neither last nor listed anywhere earlier gets added.
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         // The name is taken from collider.name, while the checks
@@ -174,8 +173,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -205,8 +203,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -236,8 +233,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -267,8 +263,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -298,8 +293,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -330,8 +324,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -362,8 +355,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -393,8 +385,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -424,8 +415,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -455,8 +445,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -486,8 +475,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -517,8 +505,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -548,8 +535,7 @@ public class RoboBallTracker : MonoBehaviour
                             {
                                 if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                 {
-                                    bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                    if (isStatus)
+                                    if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                     {
                                         JSONObject TrackJson = new JSONObject();
                                         TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -602,8 +588,7 @@ public class RoboBallTracker : MonoBehaviour
                                             // nothing.
                                             if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                             {
-                                                bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                                if (isStatus)
+                                                if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                                 {
                                                     JSONObject TrackJson = new JSONObject();
                                                     TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -639,8 +624,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -670,8 +654,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -701,8 +684,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -732,8 +714,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -763,8 +744,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -794,8 +774,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -826,8 +805,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -876,8 +854,7 @@ public class RoboBallTracker : MonoBehaviour
                                             // nothing.
                                             if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                             {
-                                                bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                                if (isStatus)
+                                                if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                                 {
                                                     JSONObject TrackJson = new JSONObject();
                                                     TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -913,8 +890,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -944,8 +920,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -975,8 +950,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -1006,8 +980,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -1037,8 +1010,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -1068,8 +1040,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
@@ -1099,8 +1070,7 @@ public class RoboBallTracker : MonoBehaviour
                                     {
                                         if (!WhiteBall.Inst.RoboTrack_Balls[WhiteBall.Inst.RoboTrack_Balls.Count - 1].GetField("ball").ToString().Equals(BallTracker_centerHit.collider.gameObject.name))
                                         {
-                                            bool isStatus = isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls);
-                                            if (isStatus)
+                                            if (isNotListed(BallTracker_centerHit.collider.gameObject.name, WhiteBall.Inst.RoboTrack_Balls))
                                             {
                                                 JSONObject TrackJson = new JSONObject();
                                                 TrackJson.AddField("ball", BallTracker_centerHit.collider.name);
