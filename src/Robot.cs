@@ -2208,10 +2208,10 @@ public class Robot : MonoBehaviour {
         if (isDetected) {
             Vector3 distance;
 
-            Vector3 hingeTemp = BallPosForStickRotation[index].gameObject.transform.localPosition;
+            Vector3 markerLocalPos = BallPosForStickRotation[index].gameObject.transform.localPosition;
             // x is taken from the marker's local position and z from its world position. y comes
             // from the cue ball so the aim stays level.
-            Vector3 targetPos = new Vector3(hingeTemp.x, WhiteBall.Inst.transform.localPosition.y, BallPosForStickRotation[index].gameObject.transform.position.z);
+            Vector3 targetPos = new Vector3(markerLocalPos.x, WhiteBall.Inst.transform.localPosition.y, BallPosForStickRotation[index].gameObject.transform.position.z);
 
             distance = targetPos - WhiteBall.Inst.transform.localPosition;
 
