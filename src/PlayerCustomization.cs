@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using System.Threading;
 /// <summary>
 /// Shop screen for table and cue skins. Owns the cached catalogue (colorInfo), the spawned cells in
 /// list, and the 3D preview objects; coins and saved choices live in PlayerPrefs as strings.
@@ -85,38 +84,7 @@ public class PlayerCustomization : MonoBehaviour
     /// </summary>
     public static char[] trim_char_arry = new char[] { '"' };
 
-    private Action<string> hd;
-    /// <summary>
-    /// Lock-free add and remove: retry CompareExchange until no other thread swapped the handler
-    /// between the read and the write, so concurrent subscribers are never lost.
-    /// </summary>
-    internal event Action<string> OnPurchased
-    {
-        add
-        {
-            Action<string> action2;
-            Action<string> hd = this.hd;
-            do
-            {
-                action2 = hd;
-                Action<string> action3 = (Action<string>)Delegate.Combine(action2, value);
-                hd = Interlocked.CompareExchange<Action<string>>(ref this.hd, action3, action2);
-            }
-            while (hd != action2);
-        }
-        remove
-        {
-            Action<string> action2;
-            Action<string> hd = this.hd;
-            do
-            {
-                action2 = hd;
-                Action<string> action3 = (Action<string>)Delegate.Remove(action2, value);
-                hd = Interlocked.CompareExchange<Action<string>>(ref this.hd, action3, action2);
-            }
-            while (hd != action2);
-        }
-    }
+    internal event Action<string> OnPurchased;
 
 
     /// <summary>
@@ -677,9 +645,9 @@ public class PlayerCustomization : MonoBehaviour
                 {
                     // With no subscriber the current tab's slot stays unchanged, so it is handled
                     // on a later success.
-                    if (hd != null && !string.IsNullOrEmpty(curCartItems[i]))
+                    if (OnPurchased != null && !string.IsNullOrEmpty(curCartItems[i]))
                     {
-                        hd(curCartItems[i]);
+                        OnPurchased(curCartItems[i]);
                         curCartItems[i] = string.Empty;
                     }
                 }
