@@ -110,7 +110,7 @@ public class UI_Header : MonoBehaviour {
 	/// world position. The instance is renamed so it can be found by name.
 	/// </summary>
 	internal void LoadScreen(string name,GameObject prefabObj) {
-		var obj = Instantiate (prefabObj) as GameObject;
+		var obj = Instantiate (prefabObj);
 		var rect = obj.GetComponent<RectTransform> ();
 		rect.SetParent (_rectCanvas, false);
 		rect.gameObject.name = name;
@@ -165,7 +165,7 @@ public class UI_Header : MonoBehaviour {
 	/// Spawns one alert box per call under the UI rect; repeated calls stack boxes.
 	/// </summary>
 	internal void ShowConformationMessage(AlertType typ) {
-		var objBusy = Instantiate(BusyFrndAlertPrefb) as BusyAlertBox;
+		var objBusy = Instantiate(BusyFrndAlertPrefb);
 		objBusy.GetComponent<RectTransform>().SetParent(_rectUI, false);
 		var vec3 = objBusy.GetComponent<RectTransform>().anchoredPosition3D;
 		// Z of -2000 places the box in front of the other UI on that rect.
