@@ -80,9 +80,7 @@ public class GameData : MonoBehaviour {
 	/// </summary>
 	public static bool IsInternetConnection()
 	{
-		bool result;
-		result = Application.internetReachability != NetworkReachability.NotReachable;
-		return result;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 
 
