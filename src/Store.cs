@@ -74,8 +74,8 @@ public class Store : MonoBehaviour
         for (int i = 0; i < StoreInfo.Count; i++)
         {
             // Odd rows use the upper cell template and even rows the lower one, so rows alternate.
-            var parent = (i % 2 != 0) ? StoreCellUpper : StoreCellLower;
-            var clone = Instantiate(parent);
+            var template = (i % 2 != 0) ? StoreCellUpper : StoreCellLower;
+            var clone = Instantiate(template);
             clone.transform.SetParent(contentRect, false);
             clone.Icon.sprite = GameData.Inst.BetIcons_Sprite[i];
             clone.PriseTxt.text = StoreInfo[i].Price;
