@@ -408,23 +408,23 @@ public class WhiteBall : MonoBehaviour
                         normal1.y = 0;
                         targetPoint2.forward = AfterBorderNormalPoint;
                         targetPoint2.position = AfterBorderHitPoint.point + normal1;
-                        Vector3 variable = Vector3.Cross(targetPoint2.forward, targetPoint2.up);
-                        Vector3 variable1 = Vector3.Cross(targetPoint2.up, targetPoint2.forward);
+                        Vector3 AfterBorderP1 = Vector3.Cross(targetPoint2.forward, targetPoint2.up);
+                        Vector3 AfterBorderP2 = Vector3.Cross(targetPoint2.up, targetPoint2.forward);
                         Vector3 perpVector1 = Vector3.Cross(DummyTargetPointer.transform.forward, AfterBorderNormalPoint);
                         float dotProduct1 = Vector3.Dot(perpVector1, targetPoint2.up);
                         if (dotProduct1 > 0.0f)
                         {
-                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, variable);
+                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, AfterBorderP1);
                             float pointPos1 = 1 - angle1 / 90;
-                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + variable, Color.yellow);
-                            AfterBorderball2CueballDir = (targetPoint2.position + variable) - targetPoint2.position;
+                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + AfterBorderP1, Color.yellow);
+                            AfterBorderball2CueballDir = (targetPoint2.position + AfterBorderP1) - targetPoint2.position;
                         }
                         else if (dotProduct1 < 0.0f)
                         {
-                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, variable1);
+                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, AfterBorderP2);
                             float pointPos1 = 1 - angle1 / 90;
-                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + variable1, Color.yellow);
-                            AfterBorderball2CueballDir = (targetPoint2.position + variable1) - targetPoint2.position;
+                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + AfterBorderP2, Color.yellow);
+                            AfterBorderball2CueballDir = (targetPoint2.position + AfterBorderP2) - targetPoint2.position;
                         }
 
                         AfterBorderDummmyObject.transform.position = AfterBorderHitPoint.collider.gameObject.transform.position;
