@@ -1529,8 +1529,7 @@ public class WhiteBall : MonoBehaviour
                     Playing_Ui.Inst.StopTimer2();
                 }
                 is8BallStriked = false;
-                int val = current_Turn;
-                StartCoroutine(CheckForWon(val));
+                StartCoroutine(CheckForWon(current_Turn));
 
             }
             // Each side's "only the 8 left" marker is created at most once. Index 0 is the local
@@ -1540,22 +1539,22 @@ public class WhiteBall : MonoBehaviour
                 if (solid == 0 && can8BallStrike_solid == true && isShow8ball_User == false)
                 {
                     isShow8ball_User = true;
-                    GameObject twoButtons = Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
+                    Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
                 }
                 if (stripes == 0 && can8BallStrike_stripes == true && isShow8ball_User == false)
                 {
                     isShow8ball_User = true;
-                    GameObject twoButtons = Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
+                    Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
                 }
                 if (solid == 1 && can8BallStrike_solid == true && isShow8ball_Opp == false)
                 {
                     isShow8ball_Opp = true;
-                    GameObject twoButtons = Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
+                    Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
                 }
                 if (stripes == 1 && can8BallStrike_stripes == true && isShow8ball_Opp == false)
                 {
                     isShow8ball_Opp = true;
-                    GameObject twoButtons = Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
+                    Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
                 }
             }
         }
@@ -2981,8 +2980,7 @@ public class WhiteBall : MonoBehaviour
             {
                 if(PosList[i].IsAnyBallTrigger == false)
                 {
-                    Vector3 pos = PosList[i].gameObject.transform.position;
-                    return pos;
+                    return PosList[i].gameObject.transform.position;
 
                 }
             }
