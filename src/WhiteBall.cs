@@ -1615,23 +1615,23 @@ public class WhiteBall : MonoBehaviour
         {
             isAssign = true;
             isInChangePos = true;
-            Vector3 tempPos = base.transform.position;
+            Vector3 tempPos = transform.position;
             tempPos.y = 3;
-            base.transform.position = tempPos;
+            transform.position = tempPos;
             // There is no yield inside this loop, so the ball reaches the spot within the same
             // frame. The per-step distance only sets how many iterations that takes.
-            while (base.transform.position != obj.transform.position)
+            while (transform.position != obj.transform.position)
             {
-                base.transform.position = Vector3.MoveTowards(base.transform.position, obj.transform.position, 20 * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, obj.transform.position, 20 * Time.deltaTime);
             }
             Robot.Inst.isStickDirDecide = false;
-            dummyCueBall.transform.position = base.transform.position;
+            dummyCueBall.transform.position = transform.position;
             dummyCueBall.transform.forward = obj.transform.right;
-            stickTrans.transform.position = base.transform.position;
+            stickTrans.transform.position = transform.position;
             stickTrans.transform.forward = dummyCueBall.transform.forward;
-            RoboStick.Inst.DummyCueball_Robot.transform.position = base.transform.position;
+            RoboStick.Inst.DummyCueball_Robot.transform.position = transform.position;
             RoboStick.Inst.DummyCueball_Robot.transform.forward = dummyCueBall.transform.forward;
-            RoboStick.Inst.StickTrans_Robot.transform.position = base.transform.position;
+            RoboStick.Inst.StickTrans_Robot.transform.position = transform.position;
             RoboStick.Inst.StickTrans_Robot.transform.forward = dummyCueBall.transform.forward;
             // The 2-second delay gives the stick time to line up before the computer's fixed-power
             // shot (10 * 5 = 50).
@@ -2493,7 +2493,7 @@ public class WhiteBall : MonoBehaviour
                         OtherBAllDir = UpOthreBallDir;
                     }
                 }
-                child = body.GetComponentInChildren<Transform>() as Transform;
+                child = body.GetComponentInChildren<Transform>();
                 OtherBAllDir.y = 0;
                 Vector3 OtherBall = OtherBAllDir;
                 whiteBall_Child.forward = OtherBall;
