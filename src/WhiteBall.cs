@@ -1690,19 +1690,19 @@ public class WhiteBall : MonoBehaviour
         }
     }
 
-    private void DestroyRigidBody(Ball a)
+    private void DestroyRigidBody(Ball ball)
     {
-        Destroy(a.gameObject.GetComponent<Rigidbody>());
+        Destroy(ball.gameObject.GetComponent<Rigidbody>());
     }
-    private void AddRigidBody(Ball c)
+    private void AddRigidBody(Ball ball)
     {
-        c.gameObject.AddComponent<Rigidbody>();
-        c.gameObject.GetComponent<Rigidbody>().mass = 5f;
-        c.gameObject.GetComponent<Rigidbody>().drag = 0.5f;
-        c.gameObject.GetComponent<Rigidbody>().angularDrag = 0.5f;
-        c.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Extrapolate;
-        c.gameObject.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Discrete;
-        c.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
+        ball.gameObject.AddComponent<Rigidbody>();
+        ball.gameObject.GetComponent<Rigidbody>().mass = 5f;
+        ball.gameObject.GetComponent<Rigidbody>().drag = 0.5f;
+        ball.gameObject.GetComponent<Rigidbody>().angularDrag = 0.5f;
+        ball.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Extrapolate;
+        ball.gameObject.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Discrete;
+        ball.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
     
     }
     /// <summary>
