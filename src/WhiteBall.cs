@@ -2092,10 +2092,9 @@ public class WhiteBall : MonoBehaviour
     }
     void PassTurn(int turn_index)
     {
-        Vector3 temp = Inst.gameObject.transform.position;
         // The ball is lifted to y = 3 while it is being dragged in hand. A height of 2 or more at
         // turn change means it was still lifted, so it is snapped to a free spot.
-        if (temp.y >= 2)
+        if (Inst.gameObject.transform.position.y >= 2)
         {
             StartCoroutine(TakeNewPos());
         }
