@@ -408,23 +408,23 @@ public class WhiteBall : MonoBehaviour
                         normal1.y = 0;
                         targetPoint2.forward = AfterBorderNormalPoint;
                         targetPoint2.position = AfterBorderHitPoint.point + normal1;
-                        Vector3 variable = Vector3.Cross(targetPoint2.forward, targetPoint2.up);
-                        Vector3 variable1 = Vector3.Cross(targetPoint2.up, targetPoint2.forward);
+                        Vector3 AfterBorderP1 = Vector3.Cross(targetPoint2.forward, targetPoint2.up);
+                        Vector3 AfterBorderP2 = Vector3.Cross(targetPoint2.up, targetPoint2.forward);
                         Vector3 perpVector1 = Vector3.Cross(DummyTargetPointer.transform.forward, AfterBorderNormalPoint);
                         float dotProduct1 = Vector3.Dot(perpVector1, targetPoint2.up);
                         if (dotProduct1 > 0.0f)
                         {
-                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, variable);
+                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, AfterBorderP1);
                             float pointPos1 = 1 - angle1 / 90;
-                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + variable, Color.yellow);
-                            AfterBorderball2CueballDir = (targetPoint2.position + variable) - targetPoint2.position;
+                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + AfterBorderP1, Color.yellow);
+                            AfterBorderball2CueballDir = (targetPoint2.position + AfterBorderP1) - targetPoint2.position;
                         }
                         else if (dotProduct1 < 0.0f)
                         {
-                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, variable1);
+                            float angle1 = Vector3.Angle(DummyTargetPointer.transform.forward * AfterBorderHitPoint.distance, AfterBorderP2);
                             float pointPos1 = 1 - angle1 / 90;
-                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + variable1, Color.yellow);
-                            AfterBorderball2CueballDir = (targetPoint2.position + variable1) - targetPoint2.position;
+                            Debug.DrawLine(targetPoint2.position, targetPoint2.position + AfterBorderP2, Color.yellow);
+                            AfterBorderball2CueballDir = (targetPoint2.position + AfterBorderP2) - targetPoint2.position;
                         }
 
                         AfterBorderDummmyObject.transform.position = AfterBorderHitPoint.collider.gameObject.transform.position;
@@ -1529,8 +1529,7 @@ public class WhiteBall : MonoBehaviour
                     Playing_Ui.Inst.StopTimer2();
                 }
                 is8BallStriked = false;
-                int val = current_Turn;
-                StartCoroutine(CheckForWon(val));
+                StartCoroutine(CheckForWon(current_Turn));
 
             }
             // Each side's "only the 8 left" marker is created at most once. Index 0 is the local
@@ -1540,22 +1539,22 @@ public class WhiteBall : MonoBehaviour
                 if (solid == 0 && can8BallStrike_solid == true && isShow8ball_User == false)
                 {
                     isShow8ball_User = true;
-                    GameObject twoButtons = Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
+                    Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
                 }
                 if (stripes == 0 && can8BallStrike_stripes == true && isShow8ball_User == false)
                 {
                     isShow8ball_User = true;
-                    GameObject twoButtons = Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
+                    Instantiate(User8Ball.gameObject, User8Ball.transform.position, User8Ball.transform.rotation);
                 }
                 if (solid == 1 && can8BallStrike_solid == true && isShow8ball_Opp == false)
                 {
                     isShow8ball_Opp = true;
-                    GameObject twoButtons = Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
+                    Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
                 }
                 if (stripes == 1 && can8BallStrike_stripes == true && isShow8ball_Opp == false)
                 {
                     isShow8ball_Opp = true;
-                    GameObject twoButtons = Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
+                    Instantiate(Opp8Ball.gameObject, Opp8Ball.transform.position, Opp8Ball.transform.rotation);
                 }
             }
         }
@@ -1616,23 +1615,23 @@ public class WhiteBall : MonoBehaviour
         {
             isAssign = true;
             isInChangePos = true;
-            Vector3 tempPos = base.transform.position;
+            Vector3 tempPos = transform.position;
             tempPos.y = 3;
-            base.transform.position = tempPos;
+            transform.position = tempPos;
             // There is no yield inside this loop, so the ball reaches the spot within the same
             // frame. The per-step distance only sets how many iterations that takes.
-            while (base.transform.position != obj.transform.position)
+            while (transform.position != obj.transform.position)
             {
-                base.transform.position = Vector3.MoveTowards(base.transform.position, obj.transform.position, 20 * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, obj.transform.position, 20 * Time.deltaTime);
             }
             Robot.Inst.isStickDirDecide = false;
-            dummyCueBall.transform.position = base.transform.position;
+            dummyCueBall.transform.position = transform.position;
             dummyCueBall.transform.forward = obj.transform.right;
-            stickTrans.transform.position = base.transform.position;
+            stickTrans.transform.position = transform.position;
             stickTrans.transform.forward = dummyCueBall.transform.forward;
-            RoboStick.Inst.DummyCueball_Robot.transform.position = base.transform.position;
+            RoboStick.Inst.DummyCueball_Robot.transform.position = transform.position;
             RoboStick.Inst.DummyCueball_Robot.transform.forward = dummyCueBall.transform.forward;
-            RoboStick.Inst.StickTrans_Robot.transform.position = base.transform.position;
+            RoboStick.Inst.StickTrans_Robot.transform.position = transform.position;
             RoboStick.Inst.StickTrans_Robot.transform.forward = dummyCueBall.transform.forward;
             // The 2-second delay gives the stick time to line up before the computer's fixed-power
             // shot (10 * 5 = 50).
@@ -1691,19 +1690,19 @@ public class WhiteBall : MonoBehaviour
         }
     }
 
-    private void DestroyRigidBody(Ball a)
+    private void DestroyRigidBody(Ball ball)
     {
-        Destroy(a.gameObject.GetComponent<Rigidbody>());
+        Destroy(ball.gameObject.GetComponent<Rigidbody>());
     }
-    private void AddRigidBody(Ball c)
+    private void AddRigidBody(Ball ball)
     {
-        c.gameObject.AddComponent<Rigidbody>();
-        c.gameObject.GetComponent<Rigidbody>().mass = 5f;
-        c.gameObject.GetComponent<Rigidbody>().drag = 0.5f;
-        c.gameObject.GetComponent<Rigidbody>().angularDrag = 0.5f;
-        c.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Extrapolate;
-        c.gameObject.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Discrete;
-        c.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
+        ball.gameObject.AddComponent<Rigidbody>();
+        ball.gameObject.GetComponent<Rigidbody>().mass = 5f;
+        ball.gameObject.GetComponent<Rigidbody>().drag = 0.5f;
+        ball.gameObject.GetComponent<Rigidbody>().angularDrag = 0.5f;
+        ball.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Extrapolate;
+        ball.gameObject.GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Discrete;
+        ball.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
     
     }
     /// <summary>
@@ -2093,10 +2092,9 @@ public class WhiteBall : MonoBehaviour
     }
     void PassTurn(int turn_index)
     {
-        Vector3 temp = Inst.gameObject.transform.position;
         // The ball is lifted to y = 3 while it is being dragged in hand. A height of 2 or more at
         // turn change means it was still lifted, so it is snapped to a free spot.
-        if (temp.y >= 2)
+        if (Inst.gameObject.transform.position.y >= 2)
         {
             StartCoroutine(TakeNewPos());
         }
@@ -2494,7 +2492,7 @@ public class WhiteBall : MonoBehaviour
                         OtherBAllDir = UpOthreBallDir;
                     }
                 }
-                child = body.GetComponentInChildren<Transform>() as Transform;
+                child = body.GetComponentInChildren<Transform>();
                 OtherBAllDir.y = 0;
                 Vector3 OtherBall = OtherBAllDir;
                 whiteBall_Child.forward = OtherBall;
@@ -2981,8 +2979,7 @@ public class WhiteBall : MonoBehaviour
             {
                 if(PosList[i].IsAnyBallTrigger == false)
                 {
-                    Vector3 pos = PosList[i].gameObject.transform.position;
-                    return pos;
+                    return PosList[i].gameObject.transform.position;
 
                 }
             }
