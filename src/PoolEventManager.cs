@@ -68,7 +68,7 @@ public class PoolEventManager : MonoBehaviour
         }
     }
 
-    public static void SetLocalNotiSetLocalNotification(bool val)
+    public static void SetLocalNotification(bool val)
     {
         if (OnSetLocalNotification != null)
         {
